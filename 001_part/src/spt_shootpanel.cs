@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class spt_shootpanel : MonoBehaviour {
+	void Update () {
+	}
+}
