@@ -50,7 +50,7 @@ public class spt_test_main : MonoBehaviour{
 	public GameObject				frontboder;
 	public GameObject				backzbpos;
 	public GameObject				frontzbpos;
-	public GameObject[]				inhousezbpos = new GameObject[3];
+	public GameObject[]				inhousezbpos = new GameObject[4];
 	public GameObject				backenter;
 	public GameObject				frontenter;
 	public GameObject				housefloor;

@@ -1,0 +1,41 @@
+// Stand-in for the NGUI widgets, camera and tools that 002_part's scripts call. Not NGUI's code.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	public Color color = new Color(1, 1, 1, 1);
+}
+
+public class UISprite : UIWidget
+{
+	public string spriteName = "";
+
+	/// <summary>Sizing to the sprite's pixels: the sprites are blank placeholders, so the size stays.</summary>
+	public void MakePixelPerfect() { }
+}
+
+public class UILabel : UIWidget
+{
+	public string text = "";
+}
+
+public class UICamera : MonoBehaviour
+{
+	/// <summary>Where the last press hit; the host sets it when it delivers a press.</summary>
+	public static RaycastHit lastHit;
+}
+
+public static class NGUITools
+{
+	/// <summary>Clips the host played, in order.</summary>
+	public static readonly System.Collections.Generic.List<string> played = new System.Collections.Generic.List<string>();
+
+	/// <summary>Plays a clip unless the float preference "Sound" is 0.</summary>
+	public static void PlaySound(AudioClip clip, float volume, float pitch)
+	{
+		if (PlayerPrefs.GetFloat("Sound") == 0) return;
+		string name = clip == null ? "none" : clip.name;
+		played.Add(name);
+		MonoBehaviour.print("sound: " + name);
+	}
+}
