@@ -138,7 +138,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
+		/// <summary>What the player would hear is printed.</summary>
+		public void Play()
+		{
+			isPlaying = true;
+			Engine.Print("sound: " + (clip == null ? gameObject.name : clip.name));
+		}
 		public void Stop() { isPlaying = false; }
 	}
 

@@ -95,6 +95,11 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
+		public T[] GetComponents<T>() where T : Component
+		{
+			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+		}
+
 		public T GetComponentInChildren<T>() where T : Component
 		{
 			if (!isActive) return null;
@@ -283,8 +288,9 @@ namespace UnityEngine
 		internal static int building;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-		/// <summary>Builds a scene by name; false when there is no such scene.</summary>
-		public static Func<string, bool> sceneLoader;
+		/// <summary>The host's scenes: the code that builds a scene by name, or null.</summary>
+		public static Func<string, Action> scenes;
+		static string missingLevel;
 		/// <summary>Every exception a script threw inside a message.</summary>
 		public static readonly List<Exception> errors = new List<Exception>();
 		public static Action<string> output = Console.WriteLine;
@@ -386,7 +392,7 @@ namespace UnityEngine
 				var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | (own ? BindingFlags.NonPublic : 0);
 				foreach (FieldInfo f in t.GetFields(flags))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly || f.Name == "parentTransform" || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || f.Name == "parentTransform" || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (!own && !Serializable(f.FieldType)) continue;
 					f.SetValue(to, MapValue(f.GetValue(from), map));
 				}
@@ -497,22 +503,26 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) DestroyObject(child.gameObject);
 		}
 
-		/// <summary>Unloads the scene's objects and builds the named one with the host's loader.</summary>
+		/// <summary>Unloads the scene's objects and builds the named one from the host's scenes; a
+		/// name the host has no scene for is reported once and the current scene stays.</summary>
 		static void LoadNow()
 		{
 			string level = Application.pendingLevel;
 			Application.pendingLevel = null;
+			Action build = scenes == null ? null : scenes(level);
+			if (build == null)
+			{
+				if (level != missingLevel) output("no such scene: " + level);
+				missingLevel = level;
+				return;
+			}
+			missingLevel = null;
 			foreach (GameObject go in SceneObjects.ToArray()) DestroyObject(go);
 			objects.RemoveAll(o => o.destroyed);
 			Physics.contacts.Clear();
-			bool found = false;
-			Build(() => found = sceneLoader != null && sceneLoader(level));
-			if (found)
-			{
-				Application.loadedLevelName = level;
-				output("scene loaded: " + level);
-			}
-			else output("no such scene: " + level);
+			Application.loadedLevelName = level;
+			output("scene loaded: " + level);
+			Build(build);
 		}
 
 		/// <summary>Starts the program at its first scene, as the player does.</summary>
