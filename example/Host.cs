@@ -12,13 +12,13 @@ public class Host
 {
 	readonly TextWriter output;
 
-	/// <summary>Starts the program: prefs from prefsFile (null keeps them in memory), the first scene.</summary>
+	/// <summary>Starts the program: prefs kept in prefsFile (null: the prefs in memory stay), the first scene.</summary>
 	public Host(bool ngui, string prefsFile, TextWriter output)
 	{
 		this.output = output;
 		Engine.Reset();
 		Engine.output = output.WriteLine;
-		PlayerPrefs.UseFile(prefsFile);
+		if (prefsFile != null) PlayerPrefs.UseFile(prefsFile);
 		Engine.Build(Scenes.Prefabs);
 		Engine.scenes = Scenes.Find;
 		if (ngui)
