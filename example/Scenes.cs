@@ -14,6 +14,7 @@ public static partial class Scenes
 			case "mainmenu": return MainMenu;
 			case "loading": return Loading;
 			case "picroom": return PicRoom;
+			case "upgrade": return Upgrade;
 			default: return null;
 		}
 	}

@@ -138,7 +138,8 @@ public class MainMenuTests
 		Assert.Equal(800, spt_test_main.playermoney);
 		Assert.True(spt_test_main.hardmode);
 		Assert.Equal(3, spt_mainmenu.needload);
-		Assert.Equal("loading", Play.Scene);
+		play.Do("wait 0.1");
+		Assert.Equal("upgrade", Play.Scene);
 
 		Play.NewPhone();
 		play = new Play();
