@@ -27,6 +27,7 @@ public class Host
 			Engine.scenes = name => NguiScenes.Find(name) ?? Scenes.Find(name);
 		}
 		Engine.Load("mainmenu");
+		Engine.Frame();
 	}
 
 	public static int Main(string[] args)
