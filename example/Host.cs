@@ -122,12 +122,14 @@ public class Host
 		output.WriteLine("scene: " + Application.loadedLevelName);
 		foreach (GameObject go in Engine.SceneObjects.Where(o => o.active).ToList())
 		{
-			Vector3 p = go.transform.position;
+			// GUI elements carried by the camera are placed by their own position on the screen.
+			bool onCamera = go.transform.parent != null && go.transform.parent.gameObject.camera != null;
+			Vector3 p = onCamera ? go.transform.localPosition : go.transform.position;
 			bool onScreen = p.x >= 0 && p.x <= 1 && p.y >= 0 && p.y <= 1;
 			Rect inset = go.guiTexture == null ? new Rect() : go.guiTexture.pixelInset;
 			float left = p.x * Screen.width + inset.x, bottom = p.y * Screen.height + inset.y;
 			bool pictureOnScreen = left < Screen.width && left + inset.width > 0 && bottom < Screen.height && bottom + inset.height > 0;
-			if (go.guiTexture != null && go.guiTexture.enabled && pictureOnScreen)
+			if (go.guiTexture != null && go.guiTexture.enabled && go.guiTexture.color.a > 0 && pictureOnScreen)
 				output.WriteLine("  picture " + go.name + ": " + (go.guiTexture.texture == null ? "none" : go.guiTexture.texture.name) + " inset " + go.guiTexture.pixelInset);
 			if (go.guiText != null && go.guiText.enabled && onScreen)
 				output.WriteLine("  text " + go.name + ": \"" + go.guiText.text + "\"");
@@ -137,6 +139,16 @@ public class Host
 			if (go.GetComponent<UISprite>() != null && nguiOnScreen)
 				output.WriteLine("  sprite " + go.name + ": " + go.GetComponent<UISprite>().spriteName);
 		}
+		// The world as the camera shows it: each visible thing by its root's name and place.
+		Camera camera = Engine.SceneObjects.Select(o => o.camera).FirstOrDefault(c => c != null && c.gameObject.active);
+		if (camera != null)
+			foreach (var thing in Engine.SceneObjects.Where(o => o.active && o.renderer != null && o.renderer.enabled)
+				.GroupBy(o => o.transform.root).Select(g => g.Key))
+			{
+				Vector3 s = camera.WorldToScreenPoint(thing.position);
+				if (s.x >= 0 && s.x <= Screen.width && s.y >= -50 && s.y <= Screen.height)
+					output.WriteLine("  world " + thing.gameObject.name + " at " + thing.position + " (screen " + (int)s.x + ", " + (int)s.y + ")");
+			}
 		foreach (string d in GUI.drawn) output.WriteLine("  drawn " + d);
 	}
 

@@ -15,6 +15,7 @@ public static partial class Scenes
 			case "loading": return Loading;
 			case "picroom": return PicRoom;
 			case "upgrade": return Upgrade;
+			case "thegame": return TheGame;
 			default: return null;
 		}
 	}

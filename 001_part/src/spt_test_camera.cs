@@ -91,8 +91,26 @@ public class spt_test_camera : MonoBehaviour {
 			if (screenshake<=0)screenshake=0;
 		}
 	}
+	/// <summary>
+	/// Hides the wave banner at setup; displaywave shows it.
+	/// </summary>
 	public virtual void predef () {
+		curwavenum=wavenum;
+		curwavetype=wavetype;
+		curwavenum.active=false;
+		curwavetype.active=false;
 	}
+	/// <summary>
+	/// Shows the wave's number and type on the banner for 3 s, as long as spt_interface keeps its
+	/// wave info; Update hides it again when endwavedisplay runs out.
+	/// </summary>
 	public virtual void displaywave (int tempwavenum, int tempwavetype) {
+		curwavenum=wavenum;
+		curwavetype=wavetype;
+		curwavenum.guiText.text="WAVE "+tempwavenum;
+		curwavetype.guiText.text=""+tempwavetype;
+		curwavenum.active=true;
+		curwavetype.active=true;
+		endwavedisplay=3;
 	}
 }
