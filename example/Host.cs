@@ -146,7 +146,7 @@ public class Host
 				.GroupBy(o => o.transform.root).Select(g => g.Key))
 			{
 				Vector3 s = camera.WorldToScreenPoint(thing.position);
-				if (s.x >= 0 && s.x <= Screen.width && s.y >= -50 && s.y <= Screen.height)
+				if (s.z >= 0 && s.x >= 0 && s.x <= Screen.width && s.y >= -50 && s.y <= Screen.height)
 					output.WriteLine("  world " + thing.gameObject.name + " at " + thing.position + " (screen " + (int)s.x + ", " + (int)s.y + ")");
 			}
 		foreach (string d in GUI.drawn) output.WriteLine("  drawn " + d);
