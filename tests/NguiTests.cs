@@ -12,6 +12,7 @@ public class NguiTests
 	/// <summary>The NGUI shop with a saved game of day 2 and the given money, as after a level.</summary>
 	static Play Shop(int money)
 	{
+		PlayerPrefs.SetInt("firsttimegame", 1);
 		spt_test_main.hardmode = false;
 		spt_test_main.startnewgame();
 		spt_test_main.levelnum = 2;
@@ -129,7 +130,6 @@ public class NguiTests
 	[Fact]
 	public void ChainsawCapPerkAndAmmoBoxes()
 	{
-		PlayerPrefs.SetInt("firsttimegame", 1);
 		var play = Shop(5000);
 		PlayerPrefs.SetInt("gunhave7", 1);
 		play.Do("press Weapon7", "press Mod2", "press Buy");
@@ -146,13 +146,20 @@ public class NguiTests
 	public void NextDaySavesTheSlotsAndTheNextLevelLoadsThem()
 	{
 		var play = Shop(5000);
+		PlayerPrefs.SetInt("gunhave3", 1);
 		Handler.equipedGun = new[] { 5, 3, 0 };
 		play.Do("press NextDay");
 		Assert.Equal(3, PlayerPrefs.GetInt("gunslot0"));
 		Assert.Equal(5, PlayerPrefs.GetInt("gunslot1"));
 		Assert.True(spt_test_main.needloadgame);
 		Assert.Equal(1, spt_mainmenu.needload);
+		spt_test_main.gunslot = new[] { 1, 1, 1 };
+		play.Do("wait 0.1");
 		spt_test_main.needloadgame = false;
+		Assert.Equal("thegame", Play.Scene);
+		Assert.Equal(new[] { 3, 5, 0 }, spt_test_main.gunslot);
+		Assert.Equal(2, spt_test_main.levelnum);
+		Play.NoErrors();
 	}
 
 	[Fact]

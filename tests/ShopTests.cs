@@ -123,7 +123,11 @@ public class ShopTests
 		Assert.Equal(1, PlayerPrefs.GetInt("gunhave2"));
 		Assert.Equal(new[] { 1, 5, 2 }, spt_test_main.gunslot);
 		Assert.Equal(1, spt_mainmenu.needload);
-		Assert.NotEqual("upgrade", Play.Scene);
+		play.Do("wait 0.1");
+		Assert.Equal("thegame", Play.Scene);
+		Assert.Equal(3, spt_test_main.levelnum);
+		Assert.Equal("uzi_icon", GameObject.Find("gunicon3").guiTexture.texture.name);
+		Assert.Equal("32/168", GameObject.Find("guninfo3").guiText.text);
 		Play.NoErrors();
 	}
 
