@@ -252,6 +252,7 @@ namespace UnityEngine
 			if (contacts.Contains(key))
 			{
 				if (trigger) { Tell(a, "OnTriggerStay", b); Tell(b, "OnTriggerStay", a); }
+				else (ra ?? rb).velocity = Vector3.zero;
 				return;
 			}
 			contacts.Add(key);

@@ -47,6 +47,24 @@ public static class Game
 		return play;
 	}
 
+	/// <summary>A saved game with every gun owned, the given slots and perks, and the next level
+	/// started from the shop's YES; prefs set first (swapcontrol, enableintro) stay.</summary>
+	public static Play WithGuns(int[] slots, params int[] perks)
+	{
+		PlayerPrefs.SetInt("firsttimegame", 1);
+		var play = new Play();
+		spt_test_main.hardmode = false;
+		spt_test_main.startnewgame();
+		for (int gun = 1; gun < 8; gun++) spt_test_main.gunhave[gun] = true;
+		spt_test_main.gunslot = slots;
+		foreach (int perk in perks) spt_test_main.haveperk[perk] = true;
+		spt_mainmenu.needload = 1;
+		Application.LoadLevel("loading");
+		play.Do("wait 0.1");
+		Assert.Equal("thegame", Play.Scene);
+		return play;
+	}
+
 	public static spt_test_main Main { get { return Play.Get<spt_test_main>("gamemain"); } }
 	public static spt_interface Ui { get { return Main.interyourface_spt; } }
 
