@@ -121,14 +121,10 @@ public class GameTests
 	public void VictorySavesTheNextLevelAndGoesToTheShop()
 	{
 		var play = Game.NewGame();
-		spt_test_main main = Game.Main;
-		main.curwave = main.totalwave - 1;
-		main.backenemynum = main.frontenemynum = 0;
-		spt_test_main.needkill = 0;
-		main.wavetime = -1;
+		Game.EndLastWave();
 		play.Do("wait 0.1");
 		Assert.Equal(0.2f, Time.timeScale);
-		Assert.True(main.dayclear.gameObject.active);
+		Assert.True(Game.Main.dayclear.gameObject.active);
 		play.Do("wait 7.5");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(2, PlayerPrefs.GetInt("levelnum"));

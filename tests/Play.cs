@@ -80,6 +80,15 @@ public static class Game
 		return z;
 	}
 
+	/// <summary>The last wave ends with nothing left to kill: the level is won.</summary>
+	public static void EndLastWave()
+	{
+		Main.curwave = Main.totalwave - 1;
+		Main.backenemynum = Main.frontenemynum = 0;
+		spt_test_main.needkill = 0;
+		Main.wavetime = -1;
+	}
+
 	/// <summary>Plays on (closing an intro that pauses the game) until the condition holds.</summary>
 	public static void WaitUntil(Play play, Func<bool> done, float seconds)
 	{

@@ -96,11 +96,7 @@ public class WaveEventTests
 	{
 		var play = Game.WithGuns(new[] { 1, 5, 0 });
 		spt_test_main.levelnum = 25;
-		spt_test_main main = Game.Main;
-		main.curwave = main.totalwave - 1;
-		main.backenemynum = main.frontenemynum = 0;
-		spt_test_main.needkill = 0;
-		main.wavetime = -1;
+		Game.EndLastWave();
 		play.Do("wait 8");
 		Assert.Equal(1, PlayerPrefs.GetInt("compnormal"));
 		Assert.Equal(0, PlayerPrefs.GetInt("datacanload"));
