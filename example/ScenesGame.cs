@@ -29,15 +29,6 @@ public static partial class Scenes
 		return Enumerable.Range(0, count).Select(i => new Vector2(0.25f * i, 0)).ToArray();
 	}
 
-	/// <summary>A GUITexture whose pixel rect is the design rect r (top-left origin).</summary>
-	static GUITexture InsetOnRect(string name, Transform parent, Rect r, string texture)
-	{
-		GameObject go = Obj(name, parent, 0, 0, 5);
-		GUITexture t = Picture(go, texture, r.width, r.height);
-		t.pixelInset = new Rect(r.x, 320 - r.y - r.height, r.width, r.height);
-		return t;
-	}
-
 	static GameObject Pool(string name)
 	{
 		GameObject go = Obj(name, null, 0, -50);

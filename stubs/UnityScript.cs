@@ -26,6 +26,7 @@ namespace UnityScript.Lang
 	}
 }
 
+// Some scripts import Boo.Lang and use nothing of it: the namespace only has to exist.
 namespace Boo.Lang
 {
 	internal static class Placeholder { }
