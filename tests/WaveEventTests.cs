@@ -70,6 +70,10 @@ public class WaveEventTests
 		Assert.Equal(100, spt_test_main.backdoorhp);
 		Assert.Equal(5, bat.order);
 		Assert.True(bat.transform.position.x > -6);
+		dog.pushme();
+		Game.Main.zbrepos();
+		Assert.True(dog.gameObject.active);
+		Assert.Equal(3, dog.dogmood);
 		Play.NoErrors();
 	}
 
