@@ -99,8 +99,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return states.Values.Any(s => s.playing); } }
-
 		public bool Play() { return Play(states.Keys.FirstOrDefault() ?? "default"); }
 
 		public bool Play(string clip)

@@ -27,7 +27,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public iPhoneTouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class iPhoneInput
@@ -57,7 +56,7 @@ namespace UnityEngine
 		/// <summary>Host side: a touch that begins at a point; it is held until Release.</summary>
 		public static void Touch(Vector2 position)
 		{
-			iPhoneInput.touches.Add(new iPhoneTouch { position = position, phase = iPhoneTouchPhase.Began, fingerId = iPhoneInput.touches.Count });
+			iPhoneInput.touches.Add(new iPhoneTouch { position = position, phase = iPhoneTouchPhase.Began });
 			mousePosition = position;
 		}
 
@@ -128,7 +127,6 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public int fontSize;
-		public Color textColor = new Color(1, 1, 1, 1);
 	}
 
 	/// <summary>Records what OnGUI drew this frame; a button is pressed by a touch that began inside it.</summary>
