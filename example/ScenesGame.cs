@@ -88,7 +88,7 @@ public static partial class Scenes
 		Register(Guns());
 		Register(Interface());
 		Register(CameraPrefab());
-		for (int level = 1; level <= 25; level++) Register(Level("level" + level), "Prefabs/levels/level" + level);
+		for (int level = 1; level <= 25; level++) Register(level % 2 == 1 ? Level("level" + level) : SixWaves("level" + level), "Prefabs/levels/level" + level);
 		GameObject intro = Obj("intro4", null, 0.5f, 0.5f, 8);
 		Picture(intro, "intro4", 300, 200);
 		intro.AddComponent<spt_gameinfo>();
@@ -97,6 +97,14 @@ public static partial class Scenes
 		Picture(wave, "spwave21", 480, 100);
 		wave.AddComponent<spt_spwave>();
 		Register(wave, "Prefabs/spwave/spwave21");
+		GameObject halves = Obj("spwave22", null, 0, 0.5f, 8);
+		foreach (bool left in new[] { true, false })
+		{
+			GameObject half = Obj(left ? "spwave22_left" : "spwave22_right", halves.transform, left ? 1.5f : -0.5f);
+			Picture(half, half.name, 240, 100).pixelInset = new Rect(left ? -240 : 0, -50, 240, 100);
+			half.AddComponent<spt_spwavesolo>().isleft = left;
+		}
+		Register(halves, "Prefabs/spwave/spwave22");
 		for (int type = 1; type <= 15; type++)
 			if (type != 12) Register(Zombie(type));
 	}
@@ -145,11 +153,11 @@ public static partial class Scenes
 				Attachments(gun, reload.transform);
 			}
 			Attachments(gun, body.transform);
-			Obj(gun + "_fp", g.transform, 0.6f, 0);
-			Obj("shellpos", g.transform, 0.2f, 0);
+			Obj(gun + "_fp", g.transform, 0, 0, 0.6f);
+			Obj("shellpos", g.transform, 0, 0, 0.2f);
 			if (gun == "chainsaw")
 			{
-				GameObject blade = Obj("chainsaw_blade", g.transform, 0.6f, 0);
+				GameObject blade = Obj("chainsaw_blade", g.transform, 0, 0, 0.6f);
 				Box(blade, 0.8f, 0.6f, true);
 				spt_aoe aoe = blade.AddComponent<spt_aoe>();
 				aoe.isblade = true;
@@ -255,6 +263,26 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>The even levels: west only (type 1), east only (type 2), a special wave in halves (22),
+	/// then waves 4 to 6 of kinds 12 and 14.</summary>
+	static GameObject SixWaves(string name)
+	{
+		GameObject go = Level(name);
+		spt_leveldata d = go.GetComponent<spt_leveldata>();
+		d.wavecount = 6;
+		d.wavefrom = new[] { 1, 2, 22, 3, 3, 3 };
+		d.wavetime = new[] { 30f, 30f, 30f, 30f, 30f, 30f };
+		d.backwaverate = new[] { 2f, 2f, 2f, 2f, 2f, 2f };
+		d.frontwaverate = new[] { 2f, 2f, 2f, 2f, 2f, 2f };
+		d.backnum = new[] { 5, 0, 1, 5, 1, 1 };
+		d.frontnum = new[] { 0, 5, 1, 1, 5, 1 };
+		d.backwave4 = new[] { 12 };
+		d.frontwave4 = new[] { 14 };
+		d.backwave5 = d.frontwave5 = new[] { 14, 12 };
+		d.backwave6 = d.frontwave6 = new[] { 12, 14 };
+		return go;
+	}
+
 	/// <summary>Zombie types: 5 wears a helmet, 8 keeps a dog (13), 9 to 11 are fast, 15 is a bat.</summary>
 	static GameObject Zombie(int type)
 	{
@@ -330,6 +358,7 @@ public static partial class Scenes
 		main.part_indoor.AddComponent<Renderer>();
 		main.part_outdoor = Place("part_outdoor", 0, 1);
 		main.part_outdoor.AddComponent<Renderer>();
+		main.part_outdoor.active = false;
 		GameObject cloud = Place("cloud", 0, 5);
 		cloud.AddComponent<Renderer>();
 		cloud.AddComponent<spt_cloud>();

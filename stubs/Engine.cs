@@ -217,13 +217,28 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? local : parentTransform.position + Vector3.Scale(parentTransform.lossyScale, local); }
+			get { return parentTransform == null ? local : parentTransform.position + Turn(parentTransform.eulerAngles, Vector3.Scale(parentTransform.lossyScale, local), 1); }
 			set
 			{
 				if (parentTransform == null) { local = value; return; }
-				Vector3 s = parentTransform.lossyScale, d = value - parentTransform.position;
+				Vector3 s = parentTransform.lossyScale, d = Turn(parentTransform.eulerAngles, value - parentTransform.position, -1);
 				local = new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 			}
+		}
+
+		/// <summary>Turns v by Euler angles in degrees, z then x then y (way 1), or back (way -1).</summary>
+		static Vector3 Turn(Vector3 euler, Vector3 v, int way)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				int axis = way == 1 ? new[] { 2, 0, 1 }[i] : new[] { 1, 0, 2 }[i];
+				double a = way * (axis == 0 ? euler.x : axis == 1 ? euler.y : euler.z) * Math.PI / 180;
+				float c = (float)Math.Cos(a), s = (float)Math.Sin(a);
+				if (axis == 0) v = new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c);
+				else if (axis == 1) v = new Vector3(v.x * c + v.z * s, v.y, -v.x * s + v.z * c);
+				else v = new Vector3(v.x * c - v.y * s, v.x * s + v.y * c, v.z);
+			}
+			return v;
 		}
 
 		public Vector3 eulerAngles

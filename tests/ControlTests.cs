@@ -45,6 +45,7 @@ public class ControlTests
 		play.Do("down 440 40", "wait 0.2", "up");
 		Assert.Equal(1, Game.Ui.camerapos);
 		Assert.True(Game.Main.part_indoor.active);
+		Assert.False(Game.Main.part_outdoor.active);
 		Play.NoErrors();
 	}
 

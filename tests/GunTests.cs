@@ -79,16 +79,18 @@ public class GunTests
 	}
 
 	[Fact]
-	public void ChainsawBladeBurnsFuelAndCutsWhatIsNear()
+	public void ChainsawBladeBurnsFuelAndCutsWhatIsNearOnTheSideItFaces()
 	{
 		var play = Game.WithGuns(new[] { 7, 1, 0 });
-		spt_zombie z = Game.Spawn(2, 2, 0.8f);
-		z.changeorder(0);
+		spt_zombie west = Game.Spawn(2, 1, -0.5f), east = Game.Spawn(2, 2, 0.5f);
+		west.changeorder(0);
+		east.changeorder(0);
 		play.Do("wait 0.05");
-		int hp = z.hp;
-		play.Do("down 300 170", "wait 0.5", "up");
+		int hp = west.hp;
+		play.Do("down 180 170", "wait 0.5", "up");
 		Assert.True(spt_test_main.guncurclip[7] < 50);
-		Assert.True(z.hp < hp);
+		Assert.True(west.hp < hp);
+		Assert.Equal(hp, east.hp);
 		Play.NoErrors();
 	}
 

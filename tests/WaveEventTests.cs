@@ -36,6 +36,36 @@ public class WaveEventTests
 	}
 
 	[Fact]
+	public void AnEvenLevelInHardModeSendsOneSidedWavesAndAWaveInHalves()
+	{
+		var play = new Play();
+		spt_test_main.hardmode = true;
+		spt_test_main.startnewgame();
+		spt_test_main.levelnum = 2;
+		spt_mainmenu.needload = 1;
+		Application.LoadLevel("loading");
+		play.Do("wait 0.1");
+		Assert.Equal(1, Game.Main.wavetype);
+		Assert.Equal(6, spt_test_main.needkill);
+		Assert.Equal(0, Game.Main.frontenemynum);
+		Assert.True(Play.Get<spt_enemyfrom>("fromwest").flash);
+		Assert.False(Play.Get<spt_enemyfrom>("fromeast").flash);
+
+		Game.Main.wavetime = -1;
+		play.Do("wait 0.1");
+		Game.Main.wavetime = -1;
+		play.Do("wait 0.1");
+		Assert.Equal(22, Game.Main.wavetype);
+		Transform left = GameObject.Find("spwave22_left").transform, right = GameObject.Find("spwave22_right").transform;
+		play.Do("wait 1");
+		Assert.Equal(0.5f, left.position.x, 3);
+		Assert.Equal(0.5f, right.position.x, 3);
+		play.Do("wait 1.3");
+		Assert.True(left.position.x < 0 && right.position.x > 1);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void ADogMastersPetFollowsCountsAndTurnsAngryWhenItsMasterIsHit()
 	{
 		var play = Game.WithGuns(new[] { 1, 5, 0 });

@@ -101,12 +101,10 @@ public class spt_test_camera : MonoBehaviour {
 		curwavetype.active=false;
 	}
 	/// <summary>
-	/// Shows the wave's number and type on the banner for 3 s, as long as spt_interface keeps its
-	/// wave info; Update hides it again when endwavedisplay runs out.
+	/// Shows the wave's number and type on the banner for 3 s; Update hides it again when
+	/// endwavedisplay runs out.
 	/// </summary>
 	public virtual void displaywave (int tempwavenum, int tempwavetype) {
-		curwavenum=wavenum;
-		curwavetype=wavetype;
 		curwavenum.guiText.text="WAVE "+tempwavenum;
 		curwavetype.guiText.text=""+tempwavetype;
 		curwavenum.active=true;
