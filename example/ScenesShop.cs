@@ -93,6 +93,7 @@ public static partial class Scenes
 			GUITexture icon = Obj("up" + (i + 1)).AddComponent<GUITexture>();
 			icon.pixelInset = new Rect(10 + i * 52, 320 - 218, 48, 48);
 			shop.upgrade_icon[i] = icon;
+			icon.gameObject.AddComponent<spt_blackscreen>();
 		}
 		shop.snd_kacha = Sound("snd_kacha");
 	}

@@ -83,6 +83,19 @@ public class NguiTests
 	}
 
 	[Fact]
+	public void ShopOpensOnGunOneWithItsAmmoCappedAndItsBuySaysOwned()
+	{
+		var play = Shop(0);
+		Assert.Equal("handgun_own_select", SpriteOf("Weapon1"));
+		Assert.Equal("icon_handgun", SpriteOf("ShowGun"));
+		Assert.Equal("999/999", Text("LabelAmmo"));
+		Assert.Equal("ammo_full", SpriteOf("BuyAmmo"));
+		play.Do("press Buy");
+		Assert.Equal("[FF6600]Already owned[-]", Text("Info2Title"));
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void ShopSelectsBuysAndEquipsWithItsMessages()
 	{
 		var play = Shop(1500);
@@ -155,7 +168,7 @@ public class NguiTests
 		Assert.Equal(1, spt_mainmenu.needload);
 		spt_test_main.gunslot = new[] { 1, 1, 1 };
 		play.Do("wait 0.1");
-		spt_test_main.needloadgame = false;
+		Assert.False(spt_test_main.needloadgame);
 		Assert.Equal("thegame", Play.Scene);
 		Assert.Equal(new[] { 3, 5, 0 }, spt_test_main.gunslot);
 		Assert.Equal(2, spt_test_main.levelnum);

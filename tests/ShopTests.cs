@@ -33,8 +33,9 @@ public class ShopTests
 		Assert.Equal("Uzi", Upgrade.info_name);
 		Assert.Equal("Price:800", Upgrade.info_price);
 		Assert.Equal(76, Upgrade.TARGET_RECT.x);
-		play.Do("wait 0.5");
+		play.Do("wait 0.5", "look");
 		Assert.Equal(76, Upgrade.HEIKUANG_RECT.x);
+		Assert.Contains("picture up1: perk6_nohave", play.Printed);
 		play.Do(PerkTile(1));
 		Assert.Equal(-1, Upgrade.perkselect);
 		play.Do(GunTile(1));

@@ -1789,6 +1789,7 @@ public class spt_test_main : MonoBehaviour{
 	public static void loadgame()
 	{
 		// If there is no loadable save, a fresh normal-mode game starts.
+		needloadgame=false;
 		if(PlayerPrefs.GetInt("datacanload")!=0)
 		{
 			newgame=false;

@@ -31,6 +31,9 @@ public class Gun : MonoBehaviour
 		handler = GameObject.Find("UpgradeHandler").GetComponent<UpgradeHandler>();
 		sprite = GetComponent<UISprite>();
 		ammo = PlayerPrefs.GetInt("gunammo"+type);
+		// As in the OnGUI shop, ammo for guns 1 and 2 is capped at 999 on entry.
+		if(type <= 2 && ammo > 999)
+			ammo = 999;
 		for(int i=0;i<3;i++)
 			if(PlayerPrefs.GetInt("gunslot"+i) == type)
 				equiping = true;

@@ -93,6 +93,7 @@ public class UpgradeHandler : MonoBehaviour
 		info2 = GameObject.Find("Info2");
 		info2Title = GameObject.Find("Info2Title").GetComponent<UILabel>();
 		info2Info = GameObject.Find("Info2Info").GetComponent<UILabel>();
+		SelectedGun = guns[0];
 	}
 	
 	// Update is called once per frame
