@@ -112,7 +112,6 @@ public class Host
 		UICamera.lastHit = new RaycastHit { point = target.transform.position };
 		target.SendMessage("OnPress", true);
 		target.SendMessage("OnPress", false);
-		target.SendMessage("OnClick", null);
 		Frames(1);
 	}
 

@@ -1,5 +1,5 @@
-// The host's stand-in for Unity's scene and prefab files of 002_part's NGUI main menu and shop
-// (../shared/scenes.md, the --ngui sections). NGUI positions are in pixels around the screen's centre.
+// The host's stand-in for Unity's scene and prefab files of 002_part's NGUI main menu and shop.
+// NGUI positions are in pixels around the screen's centre.
 using System;
 using System.Linq;
 using UnityEngine;

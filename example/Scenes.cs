@@ -1,5 +1,5 @@
 // The host's stand-in for Unity's scene and prefab files of 001_part: what each scene holds and
-// the inspector values its scripts read (../shared/scenes.md). Art and sound are blank placeholders
+// the inspector values its scripts read. Art and sound are blank placeholders
 // named after what they show.
 using System;
 using System.Linq;
@@ -46,9 +46,9 @@ public static partial class Scenes
 		return t;
 	}
 
-	public static GameObject Sound(string name, Transform parent = null)
+	public static GameObject Sound(string name)
 	{
-		GameObject go = Obj(name, parent);
+		GameObject go = Obj(name);
 		go.AddComponent<AudioSource>().clip = new AudioClip(name);
 		return go;
 	}
@@ -122,7 +122,6 @@ public static partial class Scenes
 		GameObject tap = Obj("tapcontinue", null, 0.5f, 0.2f, 3);
 		Text(tap, "TAP TO CONTINUE");
 		menu.tapwenzi = tap.AddComponent<spt_tapcontinue>();
-		menu.tapcontinue_rect = new Rect(0, 0, 480, 320);
 		menu.pucha_snd = Sound("pucha_snd");
 		menu.peng_snd = Sound("peng_snd");
 

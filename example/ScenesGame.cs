@@ -192,15 +192,8 @@ public static partial class Scenes
 		ui.SWAP_RIGHT_ICON = new Texture2D("arrow_right_sideview");
 		ui.CAN_PUSH = new Texture2D("push_ready");
 		ui.CANT_PUSH = new Texture2D("push_waiting");
-		ui.FIRE_ICON = new Texture2D("fire");
 		ui.nonepic = new Texture2D("none");
 		ui.PAUSE_SCREEN = new Texture2D("pause_menu");
-		ui.MENU_ICON = new Texture2D("menu");
-		ui.ZBCOUNT_ICON = new Texture2D("zombie_count");
-		ui.WAVENUM_ICON = Textures(26, i => "wave" + i);
-		ui.WAVETYPE_ICON = Textures(30, i => "wavetype" + i);
-		ui.MONEY_STYLE = Style(18);
-		ui.ZBCOUNTNUM_STYLE = Style(14);
 
 		Picture(Obj("lifebar", t, 0, 0, 5), "lifebar", 84, 10).pixelInset = new Rect(379, 237, 84, 10);
 		root.transform.Find("lifebar").gameObject.AddComponent<spt_lifebar>();
@@ -231,7 +224,6 @@ public static partial class Scenes
 		cam.AddComponent<Camera>();
 		cam.AddComponent<AudioSource>().clip = new AudioClip("music");
 		spt_test_camera spt = cam.AddComponent<spt_test_camera>();
-		spt.waveinfo = Obj("waveinfo", cam.transform, 0.5f, 0.6f, 7);
 		spt.wavenum = Obj("wavenum", cam.transform, 0.5f, 0.6f, 7);
 		Text(spt.wavenum, "");
 		spt.wavetype = Obj("wavetype", cam.transform, 0.5f, 0.5f, 7);

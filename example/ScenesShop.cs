@@ -24,8 +24,6 @@ public static partial class Scenes
 		return Enumerable.Range(0, count).Select(i => new Texture2D(name(i))).ToArray();
 	}
 
-	static GUIStyle Style(int size) { return new GUIStyle { fontSize = size }; }
-
 	static void Upgrade()
 	{
 		spt_upgrade shop = Obj("upgrade").AddComponent<spt_upgrade>();
@@ -62,7 +60,6 @@ public static partial class Scenes
 		shop.SCORE_RECT = new Rect(10, 230, 120, 20);
 		shop.PERK_RECT = Enumerable.Range(0, 4).Select(i => new Rect(10 + i * 52, 170, 48, 48)).ToArray();
 		shop.PERK_SELECT_ICON = new Texture2D("perk_select");
-		shop.ZOMBAY_ICON = new Texture2D("zombay");
 		shop.HEIKUANG_ICON = new Texture2D("highlight_frame");
 		shop.INFO_NAME_RECT = new Rect(230, 60, 240, 20);
 		shop.INFO_TEXT_RECT = new Rect(230, 85, 240, 60);
@@ -81,10 +78,10 @@ public static partial class Scenes
 		shop.errorinfo = (string[])hintTexts.Clone();
 		shop.upgrade_nohave = Textures(42, p => "perk" + p + "_nohave");
 		shop.upgrade_have = Textures(42, p => "perk" + p + "_have");
-		shop.style1 = Style(16);
-		shop.style2 = Style(12);
-		shop.style3 = Style(14);
-		shop.style4 = Style(18);
+		shop.style1 = new GUIStyle();
+		shop.style2 = new GUIStyle();
+		shop.style3 = new GUIStyle();
+		shop.style4 = new GUIStyle();
 		shop.upgrade_icon = new GUITexture[4];
 		for (int i = 0; i < 4; i++)
 		{

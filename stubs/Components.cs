@@ -9,13 +9,11 @@ namespace UnityEngine
 {
 	public class Texture2D : Object
 	{
-		public Texture2D() { }
 		public Texture2D(string name) { this.name = name; }
 	}
 
 	public class AudioClip : Object
 	{
-		public AudioClip() { }
 		public AudioClip(string name) { this.name = name; }
 	}
 
@@ -54,7 +52,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2, ClampForever = 8 }
 
 	public class AnimationState
 	{
@@ -99,8 +97,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play() { return Play(states.Keys.FirstOrDefault() ?? "default"); }
-
 		public bool Play(string clip)
 		{
 			foreach (AnimationState other in states.Values) other.playing = false;
@@ -125,7 +121,7 @@ namespace UnityEngine
 				if (!s.playing) continue;
 				s.time += dt * s.speed;
 				WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) continue;
+				if (mode == WrapMode.Loop || mode == WrapMode.ClampForever) continue;
 				if (s.time >= s.length || s.time < 0) { s.playing = false; s.time = 0; }
 			}
 		}
@@ -134,21 +130,16 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
 
 		/// <summary>What the player would hear is printed.</summary>
-		public void Play()
-		{
-			isPlaying = true;
-			Engine.Print("sound: " + (clip == null ? gameObject.name : clip.name));
-		}
-		public void Stop() { isPlaying = false; }
+		public void Play() { Engine.Print("sound: " + (clip == null ? gameObject.name : clip.name)); }
+		public void Stop() { }
 	}
 
 	public class Camera : Behaviour
 	{
 		/// <summary>Screen pixels per world unit around the camera.</summary>
-		public float pixelsPerUnit = 32;
+		const float pixelsPerUnit = 32;
 
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
@@ -168,8 +159,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 
 		internal Rigidbody attachedRigidbody
@@ -182,7 +171,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal Vector3 worldCenter { get { return transform.position + Vector3.Scale(transform.lossyScale, center); } }
+		internal Vector3 worldCenter { get { return transform.position; } }
 		internal Vector3 worldHalf
 		{
 			get { Vector3 s = Vector3.Scale(transform.lossyScale, size); return new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, 0); }
@@ -229,7 +218,7 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity = rb.velocity + gravity * dt;
 				rb.transform.position = rb.transform.position + rb.velocity * dt;
 			}
-			List<Collider> colliders = scene.SelectMany(o => o.components).OfType<Collider>().Where(c => Live(c) && c.enabled).ToList();
+			List<Collider> colliders = scene.SelectMany(o => o.components).OfType<Collider>().Where(Live).ToList();
 			contacts.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2));
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)

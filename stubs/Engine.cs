@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object other ? this == other : false; }
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-		public static implicit operator bool(Object o) { return o != null; }
 
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
 
@@ -41,8 +40,6 @@ namespace UnityEngine
 		internal bool isActive = true;
 		/// <summary>A template registered with Resources: it never runs and is never found.</summary>
 		internal bool prefab;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -113,8 +110,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
@@ -147,10 +142,7 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 		public GUIText guiText { get { return gameObject.guiText; } }
@@ -158,24 +150,11 @@ namespace UnityEngine
 		public Animation animation { get { return gameObject.animation; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
-		public AudioSource audio { get { return gameObject.audio; } }
-		public Camera camera { get { return gameObject.camera; } }
 	}
 
 	public class Behaviour : Component
 	{
-		bool isEnabled = true;
-
-		public bool enabled
-		{
-			get { return isEnabled; }
-			set
-			{
-				if (isEnabled == value) return;
-				isEnabled = value;
-				if (value && awoken && gameObject.isActive && !gameObject.prefab) Engine.Send(this, "OnEnable", null);
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -246,8 +225,6 @@ namespace UnityEngine
 			get { return parentTransform == null ? localEuler : parentTransform.eulerAngles + localEuler; }
 			set { localEuler = parentTransform == null ? value : value - parentTransform.eulerAngles; }
 		}
-
-		public void LookAt(Transform target) { LookAt(target.position); }
 
 		/// <summary>Turns the forward axis toward a point: yaw about y, pitch about x.</summary>
 		public void LookAt(Vector3 point)
@@ -475,7 +452,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.deltaTime = frameTime * Time.timeScale;
-			Time.time += Time.deltaTime;
 			var scripts = SceneObjects.SelectMany(o => o.components).Where(c => c is MonoBehaviour).ToList();
 			foreach (Component c in scripts)
 				if (!c.started && Running(c)) { c.started = true; Send(c, "Start", null); }
@@ -559,7 +535,6 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Application.quit = false;
 			Time.timeScale = 1;
-			Time.time = 0;
 			Input.Reset();
 			Random.Reset();
 		}

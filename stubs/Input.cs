@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime = Engine.frameTime;
 		public static float timeScale = 1;
-		public static float time;
 	}
 
 	public static class Screen
@@ -124,10 +123,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class GUIStyle
-	{
-		public int fontSize;
-	}
+	public class GUIStyle { }
 
 	/// <summary>Records what OnGUI drew this frame; a button is pressed by a touch that began inside it.</summary>
 	public static class GUI

@@ -27,15 +27,11 @@ public class UICamera : MonoBehaviour
 
 public static class NGUITools
 {
-	/// <summary>Clips the host played, in order.</summary>
-	public static readonly System.Collections.Generic.List<string> played = new System.Collections.Generic.List<string>();
-
 	/// <summary>Plays a clip unless the float preference "Sound" is 0.</summary>
 	public static void PlaySound(AudioClip clip, float volume, float pitch)
 	{
 		if (PlayerPrefs.GetFloat("Sound") == 0) return;
 		string name = clip == null ? "none" : clip.name;
-		played.Add(name);
 		MonoBehaviour.print("sound: " + name);
 	}
 }

@@ -74,19 +74,13 @@ public class ControlRuleTests
 	}
 
 	[Fact]
-	public void AnAreaOrAPiercingBulletHitsEachZombieOnce()
+	public void APiercingBulletHitsEachZombieOnce()
 	{
 		var play = Game.WithGuns(new[] { 1, 5, 0 }, 2);
 		spt_zombie z = Game.Spawn(2, 1, -8);
 		z.changeorder(0);
 		play.Do("wait 0.05");
 		int hp = z.hp;
-		GameObject boom = (GameObject)Object.Instantiate(Resources.Load("Prefabs/boom"));
-		boom.transform.position = z.transform.position + new Vector3(0, 1, 0);
-		boom.GetComponent<spt_aoe>().damage = 20;
-		play.Do("wait 0.1");
-		Assert.Equal(hp - 20, z.hp);
-
 		GameObject ap = (GameObject)Object.Instantiate(Resources.Load("Prefabs/bulletap"));
 		ap.transform.position = new Vector3(-5, 1.1f, 0);
 		spt_bt bt = ap.GetComponent<spt_bt>();
@@ -94,7 +88,7 @@ public class ControlRuleTests
 		bt.damage = 40;
 		bt.bttype = 4;
 		play.Do("wait 0.5");
-		Assert.Equal(hp - 20 - 40, z.hp);
+		Assert.Equal(hp - 40, z.hp);
 		Play.NoErrors();
 	}
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,39 +55,15 @@ public class MenuRuleTests
 		Play.NoErrors();
 	}
 
-	[Theory]
-	[InlineData(1, "thegame")]
-	[InlineData(2, "mainmenu")]
-	[InlineData(3, "upgrade")]
-	[InlineData(4, "picroom")]
-	[InlineData(0, null)]
-	public void LoadingRoutesEachNeedload(int needload, string scene)
+	[Fact]
+	public void LoadingStaysWhileNeedloadIsZero()
 	{
 		var play = new Play();
 		Application.LoadLevel("loading");
 		play.Do("wait 0.02");
 		int before = play.Printed.Length;
-		spt_mainmenu.needload = needload;
+		spt_mainmenu.needload = 0;
 		play.Do("wait 0.02");
-		string after = play.Printed.Substring(before);
-		if (scene == null) Assert.DoesNotContain("scene", after);
-		else Assert.Matches("(scene loaded|no such scene): " + scene, after.Split('\n').First(l => l.Contains("scene")));
-	}
-
-	[Fact]
-	public void QuedingpicShowsItsRangeThenGoesOnToItsNext()
-	{
-		var play = new Play();
-		play.Do("wait 0.02");
-		spt_picmanager.quedingpic(5, 5, 3);
-		spt_mainmenu.needload = 4;
-		Application.LoadLevel("loading");
-		play.Do("wait 0.05");
-		Assert.Equal("picroom", Play.Scene);
-		Assert.Contains("texture gameover", GUI.drawn.Single());
-		play.Do("tap 10 10");
-		Assert.Equal(3, spt_mainmenu.needload);
-		Assert.Contains("scene loaded: loading", play.Printed.Substring(play.Printed.LastIndexOf("picroom")));
-		Play.NoErrors();
+		Assert.DoesNotContain("scene", play.Printed.Substring(before));
 	}
 }

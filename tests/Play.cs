@@ -47,8 +47,8 @@ public static class Game
 		return play;
 	}
 
-	/// <summary>A saved game with every gun owned, the given slots and perks, and the next level
-	/// started from the shop's YES; prefs set first (swapcontrol, enableintro) stay.</summary>
+	/// <summary>A fresh normal game in memory (nothing saved) with every gun owned and the given slots
+	/// and perks; level 1 starts through the loading scene. Prefs set first (swapcontrol, enableintro) stay.</summary>
 	public static Play WithGuns(int[] slots, params int[] perks)
 	{
 		PlayerPrefs.SetInt("firsttimegame", 1);

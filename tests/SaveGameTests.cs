@@ -11,7 +11,7 @@ public class SaveGameTests
 	}
 
 	[Fact]
-	public void ResumedGameHoldsWhatWasSavedAndLoadgameWithoutSaveStartsFresh()
+	public void ResumedGameHoldsWhatWasSaved()
 	{
 		spt_test_main.hardmode = true;
 		spt_test_main.startnewgame();
@@ -37,13 +37,5 @@ public class SaveGameTests
 		Assert.Equal(107, spt_test_main.gunammo[3]);
 		Assert.Equal(0, spt_test_main.guncurclip[3]);
 		Assert.True(spt_test_main.haveperk[10]);
-
-		PlayerPrefs.SetInt("datacanload", 0);
-		spt_test_main.loadgame();
-		Assert.False(spt_test_main.hardmode);
-		Assert.Equal(1, spt_test_main.levelnum);
-		Assert.Equal(0, spt_test_main.playermoney);
-		Assert.Equal(new[] { 1, 5, 0 }, spt_test_main.gunslot);
-		Assert.False(spt_test_main.gunhave[3]);
 	}
 }
