@@ -205,12 +205,13 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly int[] turnOrder = { 2, 0, 1 }, turnBackOrder = { 1, 0, 2 };
+
 		/// <summary>Turns v by Euler angles in degrees, z then x then y (way 1), or back (way -1).</summary>
 		static Vector3 Turn(Vector3 euler, Vector3 v, int way)
 		{
-			for (int i = 0; i < 3; i++)
+			foreach (int axis in way == 1 ? turnOrder : turnBackOrder)
 			{
-				int axis = way == 1 ? new[] { 2, 0, 1 }[i] : new[] { 1, 0, 2 }[i];
 				double a = way * (axis == 0 ? euler.x : axis == 1 ? euler.y : euler.z) * Math.PI / 180;
 				float c = (float)Math.Cos(a), s = (float)Math.Sin(a);
 				if (axis == 0) v = new Vector3(v.x, v.y * c - v.z * s, v.y * s + v.z * c);
