@@ -171,7 +171,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal Vector3 worldCenter { get { return transform.position; } }
 		internal Vector3 worldHalf
 		{
 			get { Vector3 s = Vector3.Scale(transform.lossyScale, size); return new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, 0); }
@@ -232,7 +231,7 @@ namespace UnityEngine
 			bool trigger = a.isTrigger || b.isTrigger;
 			if (ra != null && rb != null) return;
 			if (ra == null && rb == null && !trigger) return;
-			Vector3 ca = a.worldCenter, cb = b.worldCenter, ha = a.worldHalf, hb = b.worldHalf;
+			Vector3 ca = a.transform.position, cb = b.transform.position, ha = a.worldHalf, hb = b.worldHalf;
 			bool overlap = Math.Abs(ca.x - cb.x) <= ha.x + hb.x && Math.Abs(ca.y - cb.y) <= ha.y + hb.y;
 			var key = (a, b);
 			if (!overlap) { contacts.Remove(key); return; }
