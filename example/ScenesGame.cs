@@ -256,7 +256,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>The even levels: west only (type 1), east only (type 2), a special wave in halves (22),
-	/// then waves 4 to 6 of kinds 12 and 14.</summary>
+	/// then waves 4 to 6 of kinds 9 (fast) and 14.</summary>
 	static GameObject SixWaves(string name)
 	{
 		GameObject go = Level(name);
@@ -268,10 +268,10 @@ public static partial class Scenes
 		d.frontwaverate = new[] { 2f, 2f, 2f, 2f, 2f, 2f };
 		d.backnum = new[] { 5, 0, 1, 5, 1, 1 };
 		d.frontnum = new[] { 0, 5, 1, 1, 5, 1 };
-		d.backwave4 = new[] { 12 };
+		d.backwave4 = new[] { 9 };
 		d.frontwave4 = new[] { 14 };
-		d.backwave5 = d.frontwave5 = new[] { 14, 12 };
-		d.backwave6 = d.frontwave6 = new[] { 12, 14 };
+		d.backwave5 = d.frontwave5 = new[] { 14, 9 };
+		d.backwave6 = d.frontwave6 = new[] { 9, 14 };
 		return go;
 	}
 

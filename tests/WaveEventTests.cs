@@ -36,7 +36,7 @@ public class WaveEventTests
 	}
 
 	[Fact]
-	public void AnEvenLevelInHardModeSendsOneSidedWavesAndAWaveInHalves()
+	public void AnEvenLevelInHardModeSendsOneSidedWavesAWaveInHalvesAndFastZombies()
 	{
 		var play = new Play();
 		spt_test_main.hardmode = true;
@@ -62,6 +62,14 @@ public class WaveEventTests
 		Assert.Equal(0.5f, right.position.x, 3);
 		play.Do("wait 1.3");
 		Assert.True(left.position.x < 0 && right.position.x > 1);
+
+		Game.Main.wavetime = -1;
+		play.Do("wait 3");
+		Assert.Equal(3, Game.Main.wavetype);
+		spt_zombie fast = Zombies(9).First();
+		float x = fast.transform.position.x;
+		play.Do("wait 1");
+		Assert.True(fast.transform.position.x > x + 0.5f);
 		Play.NoErrors();
 	}
 
