@@ -66,10 +66,11 @@ public class WaveEventTests
 		Game.Main.wavetime = -1;
 		play.Do("wait 3");
 		Assert.Equal(3, Game.Main.wavetype);
-		spt_zombie fast = Zombies(9).First();
-		float x = fast.transform.position.x;
+		spt_zombie[] wave4 = Zombies(9).Concat(Zombies(14)).ToArray();
+		Assert.Equal(2, wave4.Length);
+		float[] away = wave4.Select(z => Mathf.Abs(z.transform.position.x)).ToArray();
 		play.Do("wait 1");
-		Assert.True(fast.transform.position.x > x + 0.5f);
+		for (int i = 0; i < wave4.Length; i++) Assert.True(Mathf.Abs(wave4[i].transform.position.x) < away[i] - 0.3f);
 		Play.NoErrors();
 	}
 
