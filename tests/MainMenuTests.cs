@@ -124,7 +124,7 @@ public class MainMenuTests
 	}
 
 	[Fact]
-	public void ResumeLoadsTheSaveForTheShopAndWithoutOneStartsAFreshGame()
+	public void ResumeLoadsTheSaveForTheShopAndWithoutOneStaysInTheMenu()
 	{
 		spt_test_main.hardmode = false;
 		spt_test_main.startnewgame();
@@ -143,10 +143,10 @@ public class MainMenuTests
 
 		Play.NewPhone();
 		play = new Play();
-		play.Do(Title, "wait 1", Resume);
-		Assert.False(spt_test_main.hardmode);
-		Assert.Equal(1, spt_test_main.levelnum);
-		Assert.Equal(0, spt_test_main.playermoney);
+		play.Do(Title, "wait 1", Resume, "wait 0.1");
+		Assert.Equal("mainmenu", Play.Scene);
+		Assert.Equal(1, spt_mainmenu.needload);
+		Assert.Equal(2, Phase);
 		Play.NoErrors();
 	}
 

@@ -181,7 +181,7 @@ public class spt_mainmenu : MonoBehaviour
 					
 					changephase (3);
 
-				} else if (IsInRect (touchPosition, RESUME_RECT)) {
+				} else if (IsInRect (touchPosition, RESUME_RECT) && PlayerPrefs.GetInt ("datacanload") != 0) {
 
 					creatsp (1, touchPosition);
 					soundplay (1);
