@@ -19,6 +19,12 @@ public class GunTests
 		Assert.Equal(4, spt_test_main.guncurclip[4]);
 		Assert.Equal(nearHp - 180, near.hp);
 		Assert.Equal(farHp - 135, far.hp);
+
+		spt_zombie helmet = Game.Spawn(5, 2, 7);
+		play.Do("wait 1");
+		int helmetHp = helmet.hp;
+		play.Do(Game.AimAt(helmet.transform.Find("helmbox").position + new Vector3(0, 0.1f, 0)), "wait 0.5");
+		Assert.Equal(helmetHp - 90, helmet.hp);
 		Play.NoErrors();
 	}
 

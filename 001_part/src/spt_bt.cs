@@ -312,7 +312,7 @@ public class spt_bt : MonoBehaviour {
 			// A helmet without the perk stops a piercing bullet at once.
 			canhit=0;
 
-		    zombie_spt.behit(damage,pushpower,1);
+		    zombie_spt.behit(damage,pushpower,3);
 		    spt_test_main.shots[bttype]++;
 		    
 		    bloodpos=collision.transform.position+new Vector3(0,0,-0.1f);
