@@ -52,6 +52,12 @@ public class ControlRuleTests
 		Assert.Equal(-60, ui.swapfirestar.guiTexture.pixelInset.x, 3);
 		Touch(ui, 200, 100);
 		Assert.False(ui.needdealfire);
+		Screen.width = 960;
+		Screen.height = 640;
+		try { Touch(ui, 740, 160); }
+		finally { Screen.width = 480; Screen.height = 320; }
+		Assert.Equal(1, ui.firingdir);
+		Assert.Equal(new Vector2(-60, 20), ui.gundir);
 	}
 
 	[Fact]

@@ -1186,9 +1186,9 @@ public class spt_interface : MonoBehaviour
 			{
 				for (int a = 0; a < touchcount; a++)
 				{
-					// While paused or in the intro, the snapshot from FixedUpdate goes stale,
-					// because FixedUpdate stops at timeScale 0. The touches are read again here.
-					if (pausegame || introscreen)
+					// FixedUpdate's snapshot is stale or repeated on a frame where it did not run
+					// once (never at timeScale 0), so the touches are read again here.
+					if (a == 0)
 					{
 						for (int b = 0; b < touchcount; b++)
 						{
@@ -2515,9 +2515,9 @@ public class spt_interface : MonoBehaviour
 			{
 				if (IsInRect(touchPosition, FIREPANEL_RECT))
 				{
-					// Swap layout: the aim is measured from a fixed panel centre at (400, 70) in
-					// raw touch pixels.
-					if (touchPosition.x >= 400)
+					// Swap layout: the aim is measured from the panel centre, (400, 70) in design
+					// units scaled to the screen.
+					if (touchPosition.x >= 400 * (Screen.width / iphone_w))
 					{
 						firingdir = 2;
 					}
@@ -2530,7 +2530,7 @@ public class spt_interface : MonoBehaviour
 						firedirchange = true;
 					}
 					firedirlast = firingdir;
-					gundir = touchPosition - new Vector2(400, 70);
+					gundir = touchPosition - new Vector2(400 * (Screen.width / iphone_w), 70 * (Screen.height / iphone_h));
 					starmove = gundir;
 					// The star is kept within 60 pixels of the centre. Example: an offset of (100,
 					// 0) becomes (60, 0).
