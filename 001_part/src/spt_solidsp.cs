@@ -18,8 +18,8 @@ public class spt_solidsp : MonoBehaviour {
 		if (framecurtime>=framerate)
 		{
 			framecurtime=0;
-			// Picks frames 0 to 3 regardless of framemin and framemax.
-			framecur=UnityEngine.Random.Range(0,4);
+			// Picks a frame from framemin to framemax.
+			framecur=UnityEngine.Random.Range(framemin,framemax+1);
 			// Avoids showing the same frame twice in a row by stepping forward, wrapping to
 			// framemin.
 			if (framecur==lastframe)
