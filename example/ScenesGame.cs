@@ -362,7 +362,7 @@ public static partial class Scenes
 		flames.framerate = 0.1f;
 
 		foreach (string sound in new[] { "sound_changewp", "sound_fire_handgun", "sound_fire_m4", "sound_fire_shotgun", "sound_fire_uzi",
-			"sound_reloadstart", "sound_reloadfin", "sound_shelldrop", "sound_chainsaw", "sound_explo", "sound_fezombiedead1",
+			"sound_reloadstart", "sound_reloadfin", "sound_shelldrop", "sound_chainsaw", "sound_explo", "sound_fezombiedead1", "sound_fezombiedead2",
 			"sound_mazombiedead1", "sound_mazombiedead2", "sound_mazombiedead3", "sound_headshot", "sound_push", "sound_victory",
 			"sound_lose", "sound_ding", "sound_pa", "sound_door", "sound_doorcrush" })
 			Sound(sound);

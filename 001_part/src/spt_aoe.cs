@@ -139,9 +139,8 @@ public class spt_aoe : MonoBehaviour
 				else
 				zombie_spt.behit(damage,0,4);
 
+				spt_test_main.shots[bttype]++;
 			}
-			
-			spt_test_main.shots[bttype]++;
 		}
 		
 	}

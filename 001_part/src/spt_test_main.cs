@@ -592,7 +592,7 @@ public class spt_test_main : MonoBehaviour{
 		snd_chainsaw=GameObject.Find("sound_chainsaw");
 		snd_explo=GameObject.Find("sound_explo");
 		snd_fezombiedead1=GameObject.Find("sound_fezombiedead1");
-		snd_fezombiedead2=GameObject.Find("sound_fezombiedead1");
+		snd_fezombiedead2=GameObject.Find("sound_fezombiedead2");
 		snd_mazombiedead1=GameObject.Find("sound_mazombiedead1");
 		snd_mazombiedead2=GameObject.Find("sound_mazombiedead2");
 		snd_mazombiedead3=GameObject.Find("sound_mazombiedead3");
