@@ -1,4 +1,4 @@
-// The host's stand-in for Unity's scene and prefab files of 002_part's NGUI main menu and shop.
+// The host's stand-in for Unity's scene and prefab files of the NGUI main menu and shop.
 // NGUI positions are in pixels around the screen's centre.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The host's stand-in for Unity's scene and prefab files of 001_part: what each scene holds and
+// The host's stand-in for Unity's scene and prefab files of the spt_* game: what each scene holds and
 // the inspector values its scripts read. Art and sound are blank placeholders
 // named after what they show.
 using System;

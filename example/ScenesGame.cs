@@ -1,4 +1,4 @@
-// The host's stand-in for the "thegame" scene file of 001_part and the prefabs it loads (the player,
+// The host's stand-in for the "thegame" scene file and the prefabs it loads (the player,
 // guns, interface, camera, level data, intros, special waves, zombies, bullets, grenades and effect
 // pools). World units: x along the street, y up; the house spans x -4..4 with a door at each end.
 using System;

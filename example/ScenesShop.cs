@@ -1,4 +1,4 @@
-// The host's stand-in for the "upgrade" scene file of 001_part: spt_upgrade and the inspector data
+// The host's stand-in for the OnGUI "upgrade" scene file: spt_upgrade and the inspector data
 // that it indexes (guns 1..7 at their own index, perks 0..41, hints 0..8).
 using System;
 using System.Linq;

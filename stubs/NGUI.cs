@@ -1,4 +1,4 @@
-// Stand-in for the NGUI widgets, camera and tools that 002_part's scripts call. Not NGUI's code.
+// Stand-in for the NGUI widgets, camera and tools that the NGUI menu and shop scripts call. Not NGUI's code.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
