@@ -173,745 +173,88 @@ public class spt_interface : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		float kc = GameObject.Find("lifebar").guiTexture.pixelInset.x;
-		Rect dd = GameObject.Find("lifebar").guiTexture.pixelInset;
-		float c;
-		
 		// Example: Screen.width 960 gives a factor of 2. For an inset at x=100 with width 84, x
 		// becomes 100 - 84*(2-1)/2 = 58. Width then becomes 168, so the centre stays at 142. The
 		// offset must be taken from the unscaled width, so x and y must be set before width and
 		// height.
-		c = kc - (dd.width * (Screen.width / iphone_w - 1) / 2);
-		Rect d;
-		float de;
-		
-		d = GameObject.Find("lifebar").guiTexture.pixelInset;
-		de = c;
-		
-		d.x = de;
-		Rect df;
-		
-		df = d;
-		GameObject.Find("lifebar").guiTexture.pixelInset = df;
-		
-		float ki = GameObject.Find("lifebar").guiTexture.pixelInset.y;
-		Rect dh = GameObject.Find("lifebar").guiTexture.pixelInset;
-		float e;
-		
-		e = ki - (dh.height * (Screen.height / iphone_h - 1) / 2);
-		Rect f;
-		float di;
-		
-		f = GameObject.Find("lifebar").guiTexture.pixelInset;
-		di = e;
-		
-		f.y = di;
-		Rect dj;
-		
-		dj = f;
-		GameObject.Find("lifebar").guiTexture.pixelInset = dj;
-		
-		float g;
-		
-		g = GameObject.Find("lifebar").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect h;
-		float dl;
-		
-		h = GameObject.Find("lifebar").guiTexture.pixelInset;
-		dl = g;
-		
-		h.width = dl;
-		Rect dm;
-		
-		dm = h;
-		GameObject.Find("lifebar").guiTexture.pixelInset = dm;
-		
-		float i;
-		
-		i = GameObject.Find("lifebar").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect j;
-		float @do;
-		
-		j = GameObject.Find("lifebar").guiTexture.pixelInset;
-		@do = i;
-		
-		j.height = @do;
-		Rect dp;
-		
-		dp = j;
-		GameObject.Find("lifebar").guiTexture.pixelInset = dp;
-		
-		float ky = GameObject.Find("swap_firepanel").guiTexture.pixelInset.x;
-		
-		float k = ky - (GameObject.Find("swap_firepanel").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect l;
-		float ds;
-		
-		l = GameObject.Find("swap_firepanel").guiTexture.pixelInset;
-		ds = k;
-		
-		l.x = ds;
-		Rect dt;
-		
-		dt = l;
-		GameObject.Find("swap_firepanel").guiTexture.pixelInset = dt;
-		
-		float le = GameObject.Find("swap_firepanel").guiTexture.pixelInset.y;
-		
-		float m = le - (GameObject.Find("swap_firepanel").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect n;
-		float dw;
-		
-		n = GameObject.Find("swap_firepanel").guiTexture.pixelInset;
-		dw = m;
-		
-		n.y = dw;
-		Rect dx;
-		
-		dx = n;
-		GameObject.Find("swap_firepanel").guiTexture.pixelInset = dx;
-		
-		float o = GameObject.Find("swap_firepanel").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect p;
-		float dz;
-		
-		p = GameObject.Find("swap_firepanel").guiTexture.pixelInset;
-		dz = o;
-		
-		p.width = dz;
-		Rect ea;
-		
-		ea = p;
-		GameObject.Find("swap_firepanel").guiTexture.pixelInset = ea;
-		
-		float q = GameObject.Find("swap_firepanel").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect r;
-		float ec;
-		
-		r = GameObject.Find("swap_firepanel").guiTexture.pixelInset;
-		ec = q;
-		
-		r.height = ec;
-		Rect ed;
-		
-		ed = r;
-		GameObject.Find("swap_firepanel").guiTexture.pixelInset = ed;
-		
-		float lu = GameObject.Find("swap_firestar").guiTexture.pixelInset.x;
-		
-		float s = lu - (GameObject.Find("swap_firestar").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect t;
-		float eg;
-		
-		t = GameObject.Find("swap_firestar").guiTexture.pixelInset;
-		eg = s;
-		
-		t.x = eg;
-		Rect eh;
-		
-		eh = t;
-		GameObject.Find("swap_firestar").guiTexture.pixelInset = eh;
-		
-		float ma = GameObject.Find("swap_firestar").guiTexture.pixelInset.y;
-		
-		float u = ma - (GameObject.Find("swap_firestar").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect v;
-		float ek;
-		
-		v = GameObject.Find("swap_firestar").guiTexture.pixelInset;
-		ek = u;
-		
-		v.y = ek;
-		Rect el;
-		
-		el = v;
-		GameObject.Find("swap_firestar").guiTexture.pixelInset = el;
-		
-		float w = GameObject.Find("swap_firestar").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect x;
-		float en;
-		
-		x = GameObject.Find("swap_firestar").guiTexture.pixelInset;
-		en = w;
-		
-		x.width = en;
-		Rect eo;
-		
-		eo = x;
-		GameObject.Find("swap_firestar").guiTexture.pixelInset = eo;
-		
-		float y = GameObject.Find("swap_firestar").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect z;
-		float eq;
-		
-		z = GameObject.Find("swap_firestar").guiTexture.pixelInset;
-		eq = y;
-		
-		z.height = eq;
-		Rect er;
-		
-		er = z;
-		GameObject.Find("swap_firestar").guiTexture.pixelInset = er;
-		
-		float mq = GameObject.Find("swap_leftarrow").guiTexture.pixelInset.x;
-		
-		float aa = mq - (GameObject.Find("swap_leftarrow").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect ab;
-		float eu;
-		
-		ab = GameObject.Find("swap_leftarrow").guiTexture.pixelInset;
-		eu = aa;
-		
-		ab.x = eu;
-		Rect ev;
-		
-		ev = ab;
-		GameObject.Find("swap_leftarrow").guiTexture.pixelInset = ev;
-		
-		float mw = GameObject.Find("swap_leftarrow").guiTexture.pixelInset.y;
-		
-		float ac = mw - (GameObject.Find("swap_leftarrow").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect ad;
-		float ey;
-		
-		ad = GameObject.Find("swap_leftarrow").guiTexture.pixelInset;
-		ey = ac;
-		
-		ad.y = ey;
-		Rect ez;
-		
-		ez = ad;
-		GameObject.Find("swap_leftarrow").guiTexture.pixelInset = ez;
-		
-		float ae = GameObject.Find("swap_leftarrow").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect af;
-		float fb;
-		
-		af = GameObject.Find("swap_leftarrow").guiTexture.pixelInset;
-		fb = ae;
-		
-		af.width = fb;
-		Rect fc;
-		
-		fc = af;
-		GameObject.Find("swap_leftarrow").guiTexture.pixelInset = fc;
-		
-		float ag = GameObject.Find("swap_leftarrow").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect ah;
-		float fe;
-		
-		ah = GameObject.Find("swap_leftarrow").guiTexture.pixelInset;
-		fe = ag;
-		
-		ah.height = fe;
-		Rect ff;
-		
-		ff = ah;
-		GameObject.Find("swap_leftarrow").guiTexture.pixelInset = ff;
-		
-		float nm = GameObject.Find("swap_rightarrow").guiTexture.pixelInset.x;
-		
-		float ai = nm - (GameObject.Find("swap_rightarrow").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect aj;
-		float fi;
-		
-		aj = GameObject.Find("swap_rightarrow").guiTexture.pixelInset;
-		fi = ai;
-		
-		aj.x = fi;
-		Rect fj;
-		
-		fj = aj;
-		GameObject.Find("swap_rightarrow").guiTexture.pixelInset = fj;
-		
-		float ns = GameObject.Find("swap_rightarrow").guiTexture.pixelInset.y;
-		
-		float ak = ns - (GameObject.Find("swap_rightarrow").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect al;
-		float fm;
-		
-		al = GameObject.Find("swap_rightarrow").guiTexture.pixelInset;
-		fm = ak;
-		
-		al.y = fm;
-		Rect fn;
-		
-		fn = al;
-		GameObject.Find("swap_rightarrow").guiTexture.pixelInset = fn;
-		
-		float am = GameObject.Find("swap_rightarrow").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect an;
-		float fp;
-		
-		an = GameObject.Find("swap_rightarrow").guiTexture.pixelInset;
-		fp = am;
-		
-		an.width = fp;
-		Rect fq;
-		
-		fq = an;
-		GameObject.Find("swap_rightarrow").guiTexture.pixelInset = fq;
-		
-		float ao = GameObject.Find("swap_rightarrow").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect ap;
-		float fs;
-		
-		ap = GameObject.Find("swap_rightarrow").guiTexture.pixelInset;
-		fs = ao;
-		
-		ap.height = fs;
-		Rect ft;
-		
-		ft = ap;
-		GameObject.Find("swap_rightarrow").guiTexture.pixelInset = ft;
-		
-		float oi = GameObject.Find("ui-menu 2").guiTexture.pixelInset.x;
-		
-		float aq = oi - (GameObject.Find("ui-menu 2").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect ar;
-		float fw;
-		
-		ar = GameObject.Find("ui-menu 2").guiTexture.pixelInset;
-		fw = aq;
-		
-		ar.x = fw;
-		Rect fx;
-		
-		fx = ar;
-		GameObject.Find("ui-menu 2").guiTexture.pixelInset = fx;
-		
-		float oo = GameObject.Find("ui-menu 2").guiTexture.pixelInset.y;
-		
-		float @as = oo - (GameObject.Find("ui-menu 2").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect at;
-		float ga;
-		
-		at = GameObject.Find("ui-menu 2").guiTexture.pixelInset;
-		ga = @as;
-		
-		at.y = ga;
-		Rect gb;
-		
-		gb = at;
-		GameObject.Find("ui-menu 2").guiTexture.pixelInset = gb;
-		
-		float au = GameObject.Find("ui-menu 2").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect av;
-		float gd;
-		
-		av = GameObject.Find("ui-menu 2").guiTexture.pixelInset;
-		gd = au;
-		
-		av.width = gd;
-		Rect ge;
-		
-		ge = av;
-		GameObject.Find("ui-menu 2").guiTexture.pixelInset = ge;
-		
-		float aw = GameObject.Find("ui-menu 2").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect ax;
-		float gg;
-		
-		ax = GameObject.Find("ui-menu 2").guiTexture.pixelInset;
-		gg = aw;
-		
-		ax.height = gg;
-		Rect gh;
-		
-		gh = ax;
-		GameObject.Find("ui-menu 2").guiTexture.pixelInset = gh;
-		
-		float pe = GameObject.Find("E-EYE").guiTexture.pixelInset.x;
-		
-		float ay = pe - (GameObject.Find("E-EYE").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect az;
-		float gk;
-		
-		az = GameObject.Find("E-EYE").guiTexture.pixelInset;
-		gk = ay;
-		
-		az.x = gk;
-		Rect gl;
-		
-		gl = az;
-		GameObject.Find("E-EYE").guiTexture.pixelInset = gl;
-		
-		float pk = GameObject.Find("E-EYE").guiTexture.pixelInset.y;
-		
-		float ba = pk - (GameObject.Find("E-EYE").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect bb;
-		float go;
-		
-		bb = GameObject.Find("E-EYE").guiTexture.pixelInset;
-		go = ba;
-		
-		bb.y = go;
-		Rect gp;
-		
-		gp = bb;
-		GameObject.Find("E-EYE").guiTexture.pixelInset = gp;
-		
-		float bc = GameObject.Find("E-EYE").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect bd;
-		float gr;
-		
-		bd = GameObject.Find("E-EYE").guiTexture.pixelInset;
-		gr = bc;
-		
-		bd.width = gr;
-		Rect gs;
-		
-		gs = bd;
-		GameObject.Find("E-EYE").guiTexture.pixelInset = gs;
-		
-		float be = GameObject.Find("E-EYE").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect bf;
-		float gu;
-		
-		bf = GameObject.Find("E-EYE").guiTexture.pixelInset;
-		gu = be;
-		
-		bf.height = gu;
-		Rect gv;
-		
-		gv = bf;
-		GameObject.Find("E-EYE").guiTexture.pixelInset = gv;
-		
-		float qa = GameObject.Find("E-EYE halo").guiTexture.pixelInset.x;
-		
-		float bg = qa - (GameObject.Find("E-EYE halo").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect bh;
-		float gy;
-		
-		bh = GameObject.Find("E-EYE halo").guiTexture.pixelInset;
-		gy = bg;
-		
-		bh.x = gy;
-		Rect gz;
-		
-		gz = bh;
-		GameObject.Find("E-EYE halo").guiTexture.pixelInset = gz;
-		
-		float qg = GameObject.Find("E-EYE halo").guiTexture.pixelInset.y;
-		
-		float bi = qg - (GameObject.Find("E-EYE halo").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect bj;
-		float hc;
-		
-		bj = GameObject.Find("E-EYE halo").guiTexture.pixelInset;
-		hc = bi;
-		
-		bj.y = hc;
-		Rect hd;
-		
-		hd = bj;
-		GameObject.Find("E-EYE halo").guiTexture.pixelInset = hd;
-		
-		float bk = GameObject.Find("E-EYE halo").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect bl;
-		float hf;
-		
-		bl = GameObject.Find("E-EYE halo").guiTexture.pixelInset;
-		hf = bk;
-		
-		bl.width = hf;
-		Rect hg;
-		
-		hg = bl;
-		GameObject.Find("E-EYE halo").guiTexture.pixelInset = hg;
-		
-		float bm = GameObject.Find("E-EYE halo").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect bn;
-		float hi;
-		
-		bn = GameObject.Find("E-EYE halo").guiTexture.pixelInset;
-		hi = bm;
-		
-		bn.height = hi;
-		Rect hj;
-		
-		hj = bn;
-		GameObject.Find("E-EYE halo").guiTexture.pixelInset = hj;
-		
-		float qw = GameObject.Find("fromeast").guiTexture.pixelInset.x;
-		
-		float bo = qw - (GameObject.Find("fromeast").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect bp;
-		float hm;
-		
-		bp = GameObject.Find("fromeast").guiTexture.pixelInset;
-		hm = bo;
-		
-		bp.x = hm;
-		Rect hn;
-		
-		hn = bp;
-		GameObject.Find("fromeast").guiTexture.pixelInset = hn;
-		
-		float rc = GameObject.Find("fromeast").guiTexture.pixelInset.y;
-		
-		float bq = rc - (GameObject.Find("fromeast").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect br;
-		float hq;
-		
-		br = GameObject.Find("fromeast").guiTexture.pixelInset;
-		hq = bq;
-		
-		br.y = hq;
-		Rect hr;
-		
-		hr = br;
-		GameObject.Find("fromeast").guiTexture.pixelInset = hr;
-		
-		float bs = GameObject.Find("fromeast").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect bt;
-		float ht;
-		
-		bt = GameObject.Find("fromeast").guiTexture.pixelInset;
-		ht = bs;
-		
-		bt.width = ht;
-		Rect hu;
-		
-		hu = bt;
-		GameObject.Find("fromeast").guiTexture.pixelInset = hu;
-		
-		float bu = GameObject.Find("fromeast").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect bv;
-		float hw;
-		
-		bv = GameObject.Find("fromeast").guiTexture.pixelInset;
-		hw = bu;
-		
-		bv.height = hw;
-		Rect hx;
-		
-		hx = bv;
-		GameObject.Find("fromeast").guiTexture.pixelInset = hx;
-		
-		float rs = GameObject.Find("fromwest").guiTexture.pixelInset.x;
-		
-		float bw = rs - (GameObject.Find("fromwest").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect bx;
-		float ia;
-		
-		bx = GameObject.Find("fromwest").guiTexture.pixelInset;
-		ia = bw;
-		
-		bx.x = ia;
-		Rect ib;
-		
-		ib = bx;
-		GameObject.Find("fromwest").guiTexture.pixelInset = ib;
-		
-		float ry = GameObject.Find("fromwest").guiTexture.pixelInset.y;
-		
-		float by = ry - (GameObject.Find("fromwest").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect bz;
-		float ie;
-		
-		bz = GameObject.Find("fromwest").guiTexture.pixelInset;
-		ie = by;
-		
-		bz.y = ie;
-		Rect @if;
-		
-		@if = bz;
-		GameObject.Find("fromwest").guiTexture.pixelInset = @if;
-		
-		float ca = GameObject.Find("fromwest").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect cb;
-		float ih;
-		
-		cb = GameObject.Find("fromwest").guiTexture.pixelInset;
-		ih = ca;
-		
-		cb.width = ih;
-		Rect ii;
-		
-		ii = cb;
-		GameObject.Find("fromwest").guiTexture.pixelInset = ii;
-		
-		float cc = GameObject.Find("fromwest").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect cd;
-		float ik;
-		
-		cd = GameObject.Find("fromwest").guiTexture.pixelInset;
-		ik = cc;
-		
-		cd.height = ik;
-		Rect il;
-		
-		il = cd;
-		GameObject.Find("fromwest").guiTexture.pixelInset = il;
-		
-		float so = GameObject.Find("gunicon1").guiTexture.pixelInset.x;
-		
-		float ce = so - (GameObject.Find("gunicon1").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect cf;
-		float io;
-		
-		cf = GameObject.Find("gunicon1").guiTexture.pixelInset;
-		io = ce;
-		
-		cf.x = io;
-		Rect ip;
-		
-		ip = cf;
-		GameObject.Find("gunicon1").guiTexture.pixelInset = ip;
-		
-		float su = GameObject.Find("gunicon1").guiTexture.pixelInset.y;
-		
-		float cg = su - (GameObject.Find("gunicon1").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect ch;
-		float @is;
-		
-		ch = GameObject.Find("gunicon1").guiTexture.pixelInset;
-		@is = cg;
-		
-		ch.y = @is;
-		Rect it;
-		
-		it = ch;
-		GameObject.Find("gunicon1").guiTexture.pixelInset = it;
-		
-		float ci = GameObject.Find("gunicon1").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect cj;
-		float iv;
-		
-		cj = GameObject.Find("gunicon1").guiTexture.pixelInset;
-		iv = ci;
-		
-		cj.width = iv;
-		Rect iw;
-		
-		iw = cj;
-		GameObject.Find("gunicon1").guiTexture.pixelInset = iw;
-		
-		float ck = GameObject.Find("gunicon1").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect cl;
-		float iy;
-		
-		cl = GameObject.Find("gunicon1").guiTexture.pixelInset;
-		iy = ck;
-		
-		cl.height = iy;
-		Rect iz;
-		
-		iz = cl;
-		GameObject.Find("gunicon1").guiTexture.pixelInset = iz;
-		
-		float tk = GameObject.Find("gunicon2").guiTexture.pixelInset.x;
-		
-		float cm = tk - (GameObject.Find("gunicon2").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect cn;
-		float jc;
-		
-		cn = GameObject.Find("gunicon2").guiTexture.pixelInset;
-		jc = cm;
-		
-		cn.x = jc;
-		Rect jd;
-		
-		jd = cn;
-		GameObject.Find("gunicon2").guiTexture.pixelInset = jd;
-		
-		float tq = GameObject.Find("gunicon2").guiTexture.pixelInset.y;
-		
-		float co = tq - (GameObject.Find("gunicon2").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect cp;
-		float jg;
-		
-		cp = GameObject.Find("gunicon2").guiTexture.pixelInset;
-		jg = co;
-		
-		cp.y = jg;
-		Rect jh;
-		
-		jh = cp;
-		GameObject.Find("gunicon2").guiTexture.pixelInset = jh;
-		
-		float cq = GameObject.Find("gunicon2").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect cr;
-		float jj;
-		
-		cr = GameObject.Find("gunicon2").guiTexture.pixelInset;
-		jj = cq;
-		
-		cr.width = jj;
-		Rect jk;
-		
-		jk = cr;
-		GameObject.Find("gunicon2").guiTexture.pixelInset = jk;
-		
-		float cs = GameObject.Find("gunicon2").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect ct;
-		float jm;
-		
-		ct = GameObject.Find("gunicon2").guiTexture.pixelInset;
-		jm = cs;
-		
-		ct.height = jm;
-		Rect jn;
-		
-		jn = ct;
-		GameObject.Find("gunicon2").guiTexture.pixelInset = jn;
-		
-		float ug = GameObject.Find("gunicon3").guiTexture.pixelInset.x;
-		
-		float cu = ug - (GameObject.Find("gunicon3").guiTexture.pixelInset.width * (Screen.width / iphone_w - 1) / 2);
-		Rect cv;
-		float jq;
-		
-		cv = GameObject.Find("gunicon3").guiTexture.pixelInset;
-		jq = cu;
-		
-		cv.x = jq;
-		Rect jr;
-		
-		jr = cv;
-		GameObject.Find("gunicon3").guiTexture.pixelInset = jr;
-		
-		float um = GameObject.Find("gunicon3").guiTexture.pixelInset.y;
-		
-		float cw = um - (GameObject.Find("gunicon3").guiTexture.pixelInset.height * (Screen.height / iphone_h - 1) / 2);
-		Rect cx;
-		float ju;
-		
-		cx = GameObject.Find("gunicon3").guiTexture.pixelInset;
-		ju = cw;
-		
-		cx.y = ju;
-		Rect jv;
-		
-		jv = cx;
-		GameObject.Find("gunicon3").guiTexture.pixelInset = jv;
-		
-		float cy = GameObject.Find("gunicon3").guiTexture.pixelInset.width * (Screen.width / iphone_w);
-		Rect cz;
-		float jx;
-		
-		cz = GameObject.Find("gunicon3").guiTexture.pixelInset;
-		jx = cy;
-		
-		cz.width = jx;
-		Rect jy;
-		
-		jy = cz;
-		GameObject.Find("gunicon3").guiTexture.pixelInset = jy;
-		
-		float da = GameObject.Find("gunicon3").guiTexture.pixelInset.height * (Screen.height / iphone_h);
-		Rect db;
-		float ka;
-		
-		db = GameObject.Find("gunicon3").guiTexture.pixelInset;
-		ka = da;
-		
-		db.height = ka;
-		Rect kb;
-		
-		kb = db;
-		GameObject.Find("gunicon3").guiTexture.pixelInset = kb;
+		Rect inset = GameObject.Find("lifebar").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("lifebar").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("swap_firepanel").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("swap_firepanel").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("swap_firestar").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("swap_firestar").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("swap_leftarrow").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("swap_leftarrow").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("swap_rightarrow").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("swap_rightarrow").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("ui-menu 2").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("ui-menu 2").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("E-EYE").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("E-EYE").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("E-EYE halo").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("E-EYE halo").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("fromeast").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("fromeast").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("fromwest").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("fromwest").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("gunicon1").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("gunicon1").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("gunicon2").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("gunicon2").guiTexture.pixelInset = inset;
+		inset = GameObject.Find("gunicon3").guiTexture.pixelInset;
+		inset.x -= inset.width * (Screen.width / iphone_w - 1) / 2;
+		inset.y -= inset.height * (Screen.height / iphone_h - 1) / 2;
+		inset.width *= Screen.width / iphone_w;
+		inset.height *= Screen.height / iphone_h;
+		GameObject.Find("gunicon3").guiTexture.pixelInset = inset;
 		
 		// tempFlagInt is set to 0 just before this test, so the block always runs once per Start.
 		tempFlagInt = 0;
@@ -1169,7 +512,7 @@ public class spt_interface : MonoBehaviour
 		if (testonmac)
 		{
 			firstfire = true;
-			touchPosition = ((Vector2) Input.mousePosition);
+			touchPosition = Input.mousePosition;
 			dealcontrol();
 		}
 		else
@@ -1232,18 +575,16 @@ public class spt_interface : MonoBehaviour
 		{
 			if (firingdir == 1)
 			{
-				int a = 1;
 				Vector3 b = mainplayer.transform.localScale;
-				b.x = a;
+				b.x = 1;
 				mainplayer.transform.localScale = b;
 			}
 			else
 			{
 				if (firingdir == 2)
 				{
-					int c = -1;
 					Vector3 d = mainplayer.transform.localScale;
-					d.x = c;
+					d.x = -1;
 					mainplayer.transform.localScale = d;
 				}
 			}
@@ -1269,9 +610,8 @@ public class spt_interface : MonoBehaviour
 						}
 						if (movingdir == 1)
 						{
-							int e = 1;
 							Vector3 f = mainplayer.transform.localScale;
-							f.x = e;
+							f.x = 1;
 							mainplayer.transform.localScale = f;
 							mainplayer.animation["walk"].speed = 1.5f;
 						}
@@ -1279,9 +619,8 @@ public class spt_interface : MonoBehaviour
 						{
 							if (movingdir == 2)
 							{
-								int g = -1;
 								Vector3 h = mainplayer.transform.localScale;
-								h.x = g;
+								h.x = -1;
 								mainplayer.transform.localScale = h;
 								mainplayer.animation["walk"].speed = 1.5f;
 							}
@@ -1317,21 +656,13 @@ public class spt_interface : MonoBehaviour
 		moneycounter.text = "$" + fakemoney;
 		// The life bar width is 84 design units scaled to the screen, times the hp fraction.
 		// Example: on a 480-wide screen with hp 30 of 120, the width is 84 * 1 * 0.25 = 21.
-		float a = 84 * Screen.width / iphone_w * ((float) spt_test_main.playerhp) / ((float) spt_test_main.playerhpmax);
-		Rect b = LIFEBAR.pixelInset;
-		float c;
-		
-		c = a;
-		b.width = c;
-		Rect d;
-		
-		d = b;
-		LIFEBAR.pixelInset = d;
+		Rect lifebarinset = LIFEBAR.pixelInset;
+		lifebarinset.width = 84 * Screen.width / iphone_w * spt_test_main.playerhp / spt_test_main.playerhpmax;
+		LIFEBAR.pixelInset = lifebarinset;
 		if (pausegame)
 		{
 			GUI.DrawTexture(PAUSE_RECT, PAUSE_SCREEN);
 		}
-		return;
 	}
 	
 	/// <summary>
@@ -1361,8 +692,7 @@ public class spt_interface : MonoBehaviour
 		guntype = changetype;
 		thisgunsolid = false;
 		thisischainsaw = false;
-		int a = changetype;
-		switch (a)
+		switch (changetype)
 		{
 			case 1:
 			{
@@ -1502,12 +832,11 @@ public class spt_interface : MonoBehaviour
 	/// </summary>
 	public virtual void dealfire()
 	{
-		spt_gun a;
 		// Realigns the gun after the aim flips sides.
 		if (firedirchange)
 		{
-			a = (spt_gun) playergun.GetComponent(typeof(spt_gun));
-			a.repos();
+			spt_gun gun_spt = (spt_gun) playergun.GetComponent(typeof(spt_gun));
+			gun_spt.repos();
 		}
 		if (spt_test_main.guncurclip[guntype] > 0)
 		{
@@ -1518,8 +847,7 @@ public class spt_interface : MonoBehaviour
 				curreloadtime = 0;
 				reloadfin();
 			}
-			int b = guntype;
-			switch (b)
+			switch (guntype)
 			{
 				case 1:
 				{
@@ -1537,21 +865,10 @@ public class spt_interface : MonoBehaviour
 						newbt = (GameObject) Resources.Load("Prefabs/bullet", typeof(GameObject));
 						newbt = (GameObject) Instantiate(newbt);
 						newbt.transform.position = firepoint.position;
-						float c;
-						float e;
-						
 						// The bullet is pushed 1 to 1.2 units along z from the fire point.
-						c = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-						Vector3 d;
-						
-						d = newbt.transform.position;
-						e = c;
-						
-						d.z = e;
-						Vector3 f;
-						
-						f = d;
-						newbt.transform.position = f;
+						Vector3 btpos = newbt.transform.position;
+						btpos.z += Random.Range(0, 0.2f) + 1;
+						newbt.transform.position = btpos;
 						// Sets the bullet speed to 15 along the aim, then adds up to ±1 of random
 						// spread on each axis unless perk 2 is owned.
 						newbtdir = gundir/gundir.magnitude*15;
@@ -1594,20 +911,9 @@ public class spt_interface : MonoBehaviour
 						newbt = (GameObject) Resources.Load("Prefabs/bullet", typeof(GameObject));
 						newbt = (GameObject) Instantiate(newbt);
 						newbt.transform.position = firepoint.position;
-						float g;
-						float i;
-						
-						g = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-						Vector3 h;
-						
-						h = newbt.transform.position;
-						i = g;
-						
-						h.z = i;
-						Vector3 j;
-						
-						j = h;
-						newbt.transform.position = j;
+						Vector3 btpos = newbt.transform.position;
+						btpos.z += Random.Range(0, 0.2f) + 1;
+						newbt.transform.position = btpos;
 						newbtdir = gundir/gundir.magnitude*15;
 						newbtdir.x += Random.Range(-1.6f, 1.6f);
 						newbtdir.y += Random.Range(-1.6f, 1.6f);
@@ -1643,20 +949,9 @@ public class spt_interface : MonoBehaviour
 						newbt = (GameObject) Resources.Load("Prefabs/bullet", typeof(GameObject));
 						newbt = (GameObject) Instantiate(newbt);
 						newbt.transform.position = firepoint.position;
-						float k;
-						float m;
-						
-						k = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-						Vector3 l;
-						
-						l = newbt.transform.position;
-						m = k;
-						
-						l.z = m;
-						Vector3 n;
-						
-						n = l;
-						newbt.transform.position = n;
+						Vector3 btpos = newbt.transform.position;
+						btpos.z += Random.Range(0, 0.2f) + 1;
+						newbt.transform.position = btpos;
 						newbtdir = gundir/gundir.magnitude*15;
 						if (haveperk[14] != true)
 						{
@@ -1709,20 +1004,9 @@ public class spt_interface : MonoBehaviour
 						}
 						newbt = (GameObject) Instantiate(newbt);
 						newbt.transform.position = firepoint.position;
-						float o;
-						float q;
-						
-						o = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-						Vector3 p;
-						
-						p = newbt.transform.position;
-						q = o;
-						
-						p.z = q;
-						Vector3 r;
-						
-						r = p;
-						newbt.transform.position = r;
+						Vector3 btpos = newbt.transform.position;
+						btpos.z += Random.Range(0, 0.2f) + 1;
+						newbt.transform.position = btpos;
 						newbtdir = gundir/gundir.magnitude*15;
 						newbt_spt = (spt_bt) newbt.GetComponent(typeof(spt_bt));
 						if (haveperk[18] == true)
@@ -1757,20 +1041,9 @@ public class spt_interface : MonoBehaviour
 						newlei = (GameObject) Resources.Load("Prefabs/grenade", typeof(GameObject));
 						newlei = (GameObject) Instantiate(newlei);
 						newlei.transform.position = firepoint.position;
-						float s;
-						float u;
-						
-						s = newlei.transform.position.z + (Random.Range(0, 0.2f) + 1);
-						Vector3 t;
-						
-						t = newlei.transform.position;
-						u = s;
-						
-						t.z = u;
-						Vector3 v;
-						
-						v = t;
-						newlei.transform.position = v;
+						Vector3 leipos = newlei.transform.position;
+						leipos.z += Random.Range(0, 0.2f) + 1;
+						newlei.transform.position = leipos;
 						// The grenade uses the unlevelled aim saved in dealcontrol, at speed 5.
 						newbtdir = tempgundir/tempgundir.magnitude*5;
 						newlei_spt = (spt_grenade) newlei.GetComponent(typeof(spt_grenade));
@@ -1813,20 +1086,9 @@ public class spt_interface : MonoBehaviour
 								newbt = (GameObject) Resources.Load("Prefabs/bullet", typeof(GameObject));
 								newbt = (GameObject) Instantiate(newbt);
 								newbt.transform.position = firepoint.position;
-								float w;
-								float y;
-								
-								w = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-								Vector3 x;
-								
-								x = newbt.transform.position;
-								y = w;
-								
-								x.z = y;
-								Vector3 z;
-								
-								z = x;
-								newbt.transform.position = z;
+								Vector3 btpos = newbt.transform.position;
+								btpos.z += Random.Range(0, 0.2f) + 1;
+								newbt.transform.position = btpos;
 								newbtdir = gundir/gundir.magnitude*15;
 								newbtdir.x += Random.Range(-4f, 4f);
 								newbtdir.y += Random.Range(-4f, 4f);
@@ -1850,20 +1112,9 @@ public class spt_interface : MonoBehaviour
 							newbt = (GameObject) Instantiate(newbt);
 							newbt.transform.Find("trail").gameObject.active = false;
 							newbt.transform.position = firepoint.position;
-							float am;
-							float ao;
-							
-							am = newbt.transform.position.z + (Random.Range(0, 0.2f) + 1);
-							Vector3 an;
-							
-							an = newbt.transform.position;
-							ao = am;
-							
-							an.z = ao;
-							Vector3 ap;
-							
-							ap = an;
-							newbt.transform.position = ap;
+							Vector3 slugpos = newbt.transform.position;
+							slugpos.z += Random.Range(0, 0.2f) + 1;
+							newbt.transform.position = slugpos;
 							newbtdir = gundir/gundir.magnitude*15;
 							newbt_spt = (spt_bt) newbt.GetComponent(typeof(spt_bt));
 							newbt_spt.movedir = newbtdir;
@@ -1968,13 +1219,11 @@ public class spt_interface : MonoBehaviour
 		if (movingdir == 1)
 		{
 			playergun.transform.LookAt(new Vector3(-100, playergun.transform.position.y, playergun.transform.position.z));
-			int a = 1;
 			Vector3 b = playergun.transform.localScale;
-			b.y = a;
+			b.y = 1;
 			playergun.transform.localScale = b;
-			int c = 180;
 			Vector3 d = playergun.transform.localEulerAngles;
-			d.z = c;
+			d.z = 180;
 			playergun.transform.localEulerAngles = d;
 			return;
 		}
@@ -1983,9 +1232,8 @@ public class spt_interface : MonoBehaviour
 			if (movingdir == 2)
 			{
 				playergun.transform.LookAt(new Vector3(100, playergun.transform.position.y, playergun.transform.position.z));
-				int e = -1;
 				Vector3 f = playergun.transform.localScale;
-				f.y = e;
+				f.y = -1;
 				playergun.transform.localScale = f;
 			}
 		}
@@ -1997,8 +1245,7 @@ public class spt_interface : MonoBehaviour
 	/// </summary>
 	public virtual void reposcam(int pos)
 	{
-		int a = pos;
-		switch (a)
+		switch (pos)
 		{
 			case 0:
 			{
@@ -2106,42 +1353,19 @@ public class spt_interface : MonoBehaviour
 						}
 						pushleft = true;
 						leftbut_spt.lager = true;
-						float a;
-						float c;
-						
 						// Example: with playerblockleft at 1, the player moves 2 / (1 + 1) = 1
 						// unit per second.
-						a = mainplayer.transform.position.x - 2 / (1 + playerblockleft) * Time.deltaTime;
-						Vector3 b;
-						
-						b = mainplayer.transform.position;
-						c = a;
-						
-						b.x = c;
-						Vector3 d;
-						
-						d = b;
-						mainplayer.transform.position = d;
+						Vector3 playerpos = mainplayer.transform.position;
+						playerpos.x -= 2 / (1 + playerblockleft) * Time.deltaTime;
+						mainplayer.transform.position = playerpos;
 						// Crossing the left boundary clamps the player to it and arms the switch
 						// to side view.
 						if (mainplayer.transform.position.x < houseleft)
 						{
 							leftswap = true;
 							leftbut_spt.change(SWAP_LEFT_ICON);
-							float e;
-							float g;
-							
-							e = houseleft;
-							Vector3 f;
-							
-							f = mainplayer.transform.position;
-							g = e;
-							
-							f.x = g;
-							Vector3 h;
-							
-							h = f;
-							mainplayer.transform.position = h;
+							playerpos.x = houseleft;
+							mainplayer.transform.position = playerpos;
 						}
 						movingdir = 1;
 					}
@@ -2192,38 +1416,15 @@ public class spt_interface : MonoBehaviour
 						}
 						pushright = true;
 						rightbut_spt.lager = true;
-						float i;
-						float k;
-						
-						i = mainplayer.transform.position.x + 2 / (1 + playerblockright) * Time.deltaTime;
-						Vector3 j;
-						
-						j = mainplayer.transform.position;
-						k = i;
-						
-						j.x = k;
-						Vector3 l;
-						
-						l = j;
-						mainplayer.transform.position = l;
+						Vector3 playerpos = mainplayer.transform.position;
+						playerpos.x += 2 / (1 + playerblockright) * Time.deltaTime;
+						mainplayer.transform.position = playerpos;
 						if (mainplayer.transform.position.x > houseright)
 						{
 							rightswap = true;
 							rightbut_spt.change(SWAP_RIGHT_ICON);
-							float m;
-							float o;
-							
-							m = houseright;
-							Vector3 n;
-							
-							n = mainplayer.transform.position;
-							o = m;
-							
-							n.x = o;
-							Vector3 p;
-							
-							p = n;
-							mainplayer.transform.position = p;
+							playerpos.x = houseright;
+							mainplayer.transform.position = playerpos;
 						}
 						movingdir = 2;
 					}
@@ -2238,36 +1439,13 @@ public class spt_interface : MonoBehaviour
 					needcmd = false;
 					pushleft = true;
 					leftflash = true;
-					float q;
-					float s;
-					
-					q = mainplayer.transform.position.x - 2 / (1 + playerblockleft) * Time.deltaTime;
-					Vector3 r;
-					
-					r = mainplayer.transform.position;
-					s = q;
-					
-					r.x = s;
-					Vector3 t;
-					
-					t = r;
-					mainplayer.transform.position = t;
+					Vector3 playerpos = mainplayer.transform.position;
+					playerpos.x -= 2 / (1 + playerblockleft) * Time.deltaTime;
+					mainplayer.transform.position = playerpos;
 					if (mainplayer.transform.position.x <= houseleft)
 					{
-						float u;
-						float w;
-						
-						u = houseleft;
-						Vector3 v;
-						
-						v = mainplayer.transform.position;
-						w = u;
-						
-						v.x = w;
-						Vector3 x;
-						
-						x = v;
-						mainplayer.transform.position = x;
+						playerpos.x = houseleft;
+						mainplayer.transform.position = playerpos;
 						if (camerapos != 2)
 						{
 							gamemain_spt.indoorpartswap(false);
@@ -2302,36 +1480,13 @@ public class spt_interface : MonoBehaviour
 					needcmd = false;
 					pushright = true;
 					rightflash = true;
-					float y;
-					float aa;
-					
-					y = mainplayer.transform.position.x + 2 / (1 + playerblockright) * Time.deltaTime;
-					Vector3 z;
-					
-					z = mainplayer.transform.position;
-					aa = y;
-					
-					z.x = aa;
-					Vector3 ab;
-					
-					ab = z;
-					mainplayer.transform.position = ab;
+					Vector3 playerpos = mainplayer.transform.position;
+					playerpos.x += 2 / (1 + playerblockright) * Time.deltaTime;
+					mainplayer.transform.position = playerpos;
 					if (mainplayer.transform.position.x >= houseright)
 					{
-						float ac;
-						float ae;
-						
-						ac = houseright;
-						Vector3 ad;
-						
-						ad = mainplayer.transform.position;
-						ae = ac;
-						
-						ad.x = ae;
-						Vector3 af;
-						
-						af = ad;
-						mainplayer.transform.position = af;
+						playerpos.x = houseright;
+						mainplayer.transform.position = playerpos;
 						if (camerapos != 3)
 						{
 							gamemain_spt.indoorpartswap(false);
@@ -2491,8 +1646,8 @@ public class spt_interface : MonoBehaviour
 			}
 			if (!swap_control)
 			{
-				armpointscreen = ((Vector2) maincamera.camera.WorldToScreenPoint(armpoint.position));
-				playerscreen = ((Vector2) maincamera.camera.WorldToScreenPoint(mainplayer.transform.position));
+				armpointscreen = maincamera.camera.WorldToScreenPoint(armpoint.position);
+				playerscreen = maincamera.camera.WorldToScreenPoint(mainplayer.transform.position);
 				// Arrow layout: the aim points from the arm's screen position to the touch, and
 				// the side of the arm sets the facing.
 				if (armpointscreen.x > touchPosition.x)
@@ -2538,34 +1693,10 @@ public class spt_interface : MonoBehaviour
 					{
 						starmove /= (starmove.magnitude / 60);
 					}
-					float y;
-					float aa;
-					
-					y = starmove.x;
-					Rect z;
-					
-					z = swapfirestar.guiTexture.pixelInset;
-					aa = y;
-					
-					z.x = aa;
-					Rect ab;
-					
-					ab = z;
-					swapfirestar.guiTexture.pixelInset = ab;
-					float ac;
-					float ae;
-					
-					ac = starmove.y;
-					Rect ad;
-					
-					ad = swapfirestar.guiTexture.pixelInset;
-					ae = ac;
-					
-					ad.y = ae;
-					Rect af;
-					
-					af = ad;
-					swapfirestar.guiTexture.pixelInset = af;
+					Rect starinset = swapfirestar.guiTexture.pixelInset;
+					starinset.x = starmove.x;
+					starinset.y = starmove.y;
+					swapfirestar.guiTexture.pixelInset = starinset;
 					needdealfire = true;
 				}
 			}
@@ -2591,15 +1722,13 @@ public class spt_interface : MonoBehaviour
 				{
 					if (gundir.x < 0)
 					{
-						gundir.x = -1;
-						gundir.x = gundir.x * Mathf.Abs(gundir.y);
+						gundir.x = -Mathf.Abs(gundir.y);
 					}
 					else
 					{
 						if (gundir.x > 0)
 						{
-							gundir.x = 1;
-							gundir.x = gundir.x * Mathf.Abs(gundir.y);
+							gundir.x = Mathf.Abs(gundir.y);
 						}
 						else
 						{
@@ -2627,22 +1756,19 @@ public class spt_interface : MonoBehaviour
 				{
 					if (firingdir == 1)
 					{
-						int b = 1;
 						Vector3 c = playergun.transform.localScale;
-						c.y = b;
+						c.y = 1;
 						playergun.transform.localScale = c;
-						int d = 180;
 						Vector3 e = playergun.transform.localEulerAngles;
-						e.z = d;
+						e.z = 180;
 						playergun.transform.localEulerAngles = e;
 					}
 					else
 					{
 						if (firingdir == 2)
 						{
-							int g = -1;
 							Vector3 h = playergun.transform.localScale;
-							h.y = g;
+							h.y = -1;
 							playergun.transform.localScale = h;
 						}
 					}
@@ -2775,22 +1901,19 @@ public class spt_interface : MonoBehaviour
 			{
 				gundir = new Vector3(-9999, 0, 0);
 				playergun.transform.LookAt(new Vector3(gundir.x, gundir.y, playergun.transform.position.z));
-				int a = 1;
 				Vector3 b = playergun.transform.localScale;
-				b.y = a;
+				b.y = 1;
 				playergun.transform.localScale = b;
-				int c = 180;
 				Vector3 d = playergun.transform.localEulerAngles;
-				d.z = c;
+				d.z = 180;
 				playergun.transform.localEulerAngles = d;
 			}
 			else
 			{
 				gundir = new Vector3(9999, 0, 0);
 				playergun.transform.LookAt(new Vector3(gundir.x, gundir.y, playergun.transform.position.z));
-				int e = -1;
 				Vector3 f = playergun.transform.localScale;
-				f.y = e;
+				f.y = -1;
 				playergun.transform.localScale = f;
 			}
 			playergunbody.SetActiveRecursively(false);
@@ -2813,8 +1936,7 @@ public class spt_interface : MonoBehaviour
 	/// </summary>
 	public virtual void rebuildgun(GameObject gun)
 	{
-		int a = guntype;
-		switch (a)
+		switch (guntype)
 		{
 			case 1:
 			{
