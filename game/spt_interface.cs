@@ -1819,11 +1819,11 @@ public class spt_interface : MonoBehaviour
 	/// </summary>
 	public virtual void reloadgun(int tempguntype)
 	{
-		int a = clipmax[tempguntype] - spt_test_main.guncurclip[tempguntype];
-		if (spt_test_main.gunammo[tempguntype] >= a)
+		int missing = clipmax[tempguntype] - spt_test_main.guncurclip[tempguntype];
+		if (spt_test_main.gunammo[tempguntype] >= missing)
 		{
 			spt_test_main.guncurclip[tempguntype] = clipmax[tempguntype];
-			spt_test_main.gunammo[tempguntype] = spt_test_main.gunammo[tempguntype] - a;
+			spt_test_main.gunammo[tempguntype] = spt_test_main.gunammo[tempguntype] - missing;
 		}
 		else
 		{
@@ -1917,15 +1917,15 @@ public class spt_interface : MonoBehaviour
 				playergun.transform.localScale = f;
 			}
 			playergunbody.SetActiveRecursively(false);
-			GameObject g = playerguncur.transform.Find("gun_reload").gameObject;
-			g.SetActiveRecursively(true);
-			g.animation["reload"].time = 0;
+			GameObject reloadmodel = playerguncur.transform.Find("gun_reload").gameObject;
+			reloadmodel.SetActiveRecursively(true);
+			reloadmodel.animation["reload"].time = 0;
 			// The reload animation is stretched to the reload time. Example: a 1 s clip with a
 			// reload time of 2 plays at speed 0.5.
-			g.animation["reload"].speed = g.animation["reload"].length / reloadtime;
-			g.animation.Play("reload");
+			reloadmodel.animation["reload"].speed = reloadmodel.animation["reload"].length / reloadtime;
+			reloadmodel.animation.Play("reload");
 			curreloadtime = reloadtime;
-			rebuildgun(g);
+			rebuildgun(reloadmodel);
 			spt_test_main.soundplay(9, mainplayer.transform.position);
 		}
 	}
