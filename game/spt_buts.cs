@@ -15,17 +15,15 @@ public class spt_buts : MonoBehaviour
 	public virtual void Update()
 	{
 		// Moves right by flyingspeed units per second, frame-rate independent.
-		float x = transform.position.x + Time.deltaTime * flyingspeed;
-		Vector3 vector = transform.position;
-		double num = vector.x = x;
-		Vector3 vector2 = transform.position = vector;
+		Vector3 position = transform.position;
+		position.x += Time.deltaTime * flyingspeed;
+		transform.position = position;
 		// Once x passes 0 the panel snaps to exactly 0 and stops, so it rests centred.
-		if (stoponcenter && stoponcenter && !(transform.position.x <= 0))
+		if (stoponcenter && transform.position.x > 0)
 		{
-			int num2 = 0;
-			Vector3 vector3 = transform.position;
-			num = vector3.x = num2;
-			Vector3 vector4 = transform.position = vector3;
+			position = transform.position;
+			position.x = 0;
+			transform.position = position;
 			flyingspeed = 0;
 			stoponcenter = false;
 		}
@@ -34,10 +32,9 @@ public class spt_buts : MonoBehaviour
 	public virtual void comehere()
 	{
 		// Starts the panel at x = -1; at speed 4 it reaches the centre in about a quarter second.
-		int x = -1;
-		Vector3 vector = transform.position;
-		double num = vector.x = x;
-		Vector3 vector2 = transform.position = vector;
+		Vector3 position = transform.position;
+		position.x = -1;
+		transform.position = position;
 		flyingspeed = 4;
 		stoponcenter = true;
 	}

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class spt_grenade : MonoBehaviour
@@ -28,21 +26,12 @@ public class spt_grenade : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        int num = 0;
-        Vector3 velocity = base.rigidbody.velocity;
-        float num2;
-        Vector3 vector;
-        velocity.x = (num2 = (float)num);
-        Vector3 velocity2;
-        base.rigidbody.velocity = (velocity2 = velocity);
-        int num3 = 0;
-        vector = base.rigidbody.velocity;
-        float num4;
-        vector.y = (num4 = (float)num3);
-        Vector3 velocity3;
-        base.rigidbody.velocity = (velocity3 = vector);
-        base.rigidbody.isKinematic = true;
-        base.transform.Find("trail").gameObject.active = false;
+        Vector3 velocity = rigidbody.velocity;
+        velocity.x = 0;
+        velocity.y = 0;
+        rigidbody.velocity = velocity;
+        rigidbody.isKinematic = true;
+        transform.Find("trail").gameObject.active = false;
         explotime = 3f;
         deathclock = 5f;
     }
@@ -54,31 +43,22 @@ public class spt_grenade : MonoBehaviour
             throwtime -= Time.deltaTime;
             if (throwtime <= 0f)
             {
-                base.rigidbody.isKinematic = false;
-                base.transform.Find("trail").gameObject.active = true;
+                rigidbody.isKinematic = false;
+                transform.Find("trail").gameObject.active = true;
                 // Unparenting lets the grenade fly free of the holder once the throw delay ends.
-                base.transform.parent = null;
+                transform.parent = null;
                 // Throw speed is fixed at 7.5 units per second whatever the aim vector's length,
                 // e.g. aim (3,4) gives velocity (4.5,6). A zero aim vector divides by zero.
                 movedir = interface_spt.tempgundir / interface_spt.tempgundir.magnitude * 7.5f;
-                base.rigidbody.velocity = new Vector3(movedir.x, movedir.y, 0f);
+                rigidbody.velocity = new Vector3(movedir.x, movedir.y, 0f);
             }
         }
         // Pins x to 0 and y to 180 each frame so physics cannot tilt the sprite out of the 2D
         // plane.
-        int num = 0;
-        Vector3 eulerAngles = base.transform.eulerAngles;
-        float num2;
-        Vector3 vector;
-        eulerAngles.x = (num2 = (float)num);
-        Vector3 eulerAngles2;
-        base.transform.eulerAngles = (eulerAngles2 = eulerAngles);
-        int num3 = 180;
-        vector = base.transform.eulerAngles;
-        float num4;
-        vector.y = (num4 = (float)num3);
-        Vector3 eulerAngles3;
-        base.transform.eulerAngles = (eulerAngles3 = vector);
+        Vector3 eulerAngles = transform.eulerAngles;
+        eulerAngles.x = 0;
+        eulerAngles.y = 180;
+        transform.eulerAngles = eulerAngles;
         // Counting only while above zero means explo runs once; explo sets -1 to stop repeats.
         if (explotime > 0f)
         {
@@ -93,7 +73,7 @@ public class spt_grenade : MonoBehaviour
             deathclock -= Time.deltaTime;
             if (deathclock <= 0f)
             {
-                UnityEngine.Object.Destroy(base.gameObject);
+                Destroy(gameObject);
             }
         }
     }
@@ -119,28 +99,28 @@ public class spt_grenade : MonoBehaviour
     public virtual void explo()
     {
         explotime = -1f;
-        base.renderer.enabled = false;
-        UnityEngine.Object.Destroy(base.rigidbody);
-        UnityEngine.Object.Destroy(base.collider);
-        spt_test_main.soundplay(13, base.transform.position);
+        renderer.enabled = false;
+        Destroy(rigidbody);
+        Destroy(collider);
+        spt_test_main.soundplay(13, transform.position);
         spt_test_camera.screenshake += 1;
-        GameObject gameObject = (GameObject)Resources.Load("Prefabs/boom", typeof(GameObject));
-        gameObject = (GameObject)UnityEngine.Object.Instantiate(gameObject);
-        gameObject.transform.position = base.transform.position;
-        spt_aoe spt_aoe = (spt_aoe)gameObject.GetComponent(typeof(spt_aoe));
-        spt_aoe.damage = damage;
-        spt_aoe.bttype = bttype;
+        GameObject boom = (GameObject)Resources.Load("Prefabs/boom", typeof(GameObject));
+        boom = (GameObject)Instantiate(boom);
+        boom.transform.position = transform.position;
+        spt_aoe aoe_spt = (spt_aoe)boom.GetComponent(typeof(spt_aoe));
+        aoe_spt.damage = damage;
+        aoe_spt.bttype = bttype;
         // Perk 25 enlarges both the damage area and the visual from 0.8 to 1.2 scale.
         if (!spt_test_main.haveperk[25])
         {
-            gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+            boom.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             // Offset of -2 on z draws the effect in front of the grenade.
-            spt_test_main.callsp(7, base.transform.position + new Vector3(0f, 0f, -2f), new Vector3(0.8f, 0.8f, 0.8f));
+            spt_test_main.callsp(7, transform.position + new Vector3(0f, 0f, -2f), new Vector3(0.8f, 0.8f, 0.8f));
         }
         else
         {
-            gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-            spt_test_main.callsp(7, base.transform.position + new Vector3(0f, 0f, -2f), new Vector3(1.2f, 1.2f, 1.2f));
+            boom.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+            spt_test_main.callsp(7, transform.position + new Vector3(0f, 0f, -2f), new Vector3(1.2f, 1.2f, 1.2f));
         }
     }
 

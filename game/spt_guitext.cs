@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class spt_guitext : MonoBehaviour
@@ -21,15 +19,15 @@ public class spt_guitext : MonoBehaviour
         }
         if (colortype <= 10)
         {
-            base.guiTexture.color = new Color(0.1f * (float)colortype, 1f, 0f, 0.5f);
+            guiTexture.color = new Color(0.1f * colortype, 1f, 0f, 0.5f);
         }
         else if (colortype <= 20)
         {
-            base.guiTexture.color = new Color(1f, (float)(1f - 0.1f * (float)(colortype - 10)), 0f, 0.5f);
+            guiTexture.color = new Color(1f, 1f - 0.1f * (colortype - 10), 0f, 0.5f);
         }
         else if (colortype <= 30)
         {
-            base.guiTexture.color = new Color((float)(1f - 0.1f * (float)(colortype - 20)), 0.1f * (float)(colortype - 20), 0f, 0.5f);
+            guiTexture.color = new Color(1f - 0.1f * (colortype - 20), 0.1f * (colortype - 20), 0f, 0.5f);
         }
     }
 

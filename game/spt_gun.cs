@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class spt_gun : MonoBehaviour
@@ -18,19 +16,10 @@ public class spt_gun : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        float x = targetTransform.position.x;
-        Vector3 position = base.transform.position;
-        float num;
-        Vector3 vector;
-        position.x = (num = (float)x);
-        Vector3 position2;
-        base.transform.position = (position2 = position);
-        float y = targetTransform.position.y;
-        vector = base.transform.position;
-        float num2;
-        vector.y = (num2 = (float)y);
-        Vector3 position3;
-        base.transform.position = (position3 = vector);
+        Vector3 position = transform.position;
+        position.x = targetTransform.position.x;
+        position.y = targetTransform.position.y;
+        transform.position = position;
     }
 
     /// <summary>
@@ -38,19 +27,10 @@ public class spt_gun : MonoBehaviour
     /// </summary>
     public virtual void repos()
     {
-        float x = targetTransform.position.x;
-        Vector3 position = base.transform.position;
-        float num;
-        Vector3 vector;
-        position.x = (num = (float)x);
-        Vector3 position2;
-        base.transform.position = (position2 = position);
-        float y = targetTransform.position.y;
-        vector = base.transform.position;
-        float num2;
-        vector.y = (num2 = (float)y);
-        Vector3 position3;
-        base.transform.position = (position3 = vector);
+        Vector3 position = transform.position;
+        position.x = targetTransform.position.x;
+        position.y = targetTransform.position.y;
+        transform.position = position;
     }
 
     public static void Main()

@@ -10,23 +10,20 @@ public class spt_screenblood : MonoBehaviour {
 			// Alpha is capped at 0.6 before fading, so fading starts from that value.
 			if (guiTexture.color.a>0.6f)
 			{
-				var temp=0.6f;
-				var temp2=guiTexture.color;
-				temp2.a=temp;
-				guiTexture.color=temp2;
+				var capped=guiTexture.color;
+				capped.a=0.6f;
+				guiTexture.color=capped;
 			}
 			// Fades at half alpha per second, so 0.6 clears in 1.2 seconds.
-			var temp3=guiTexture.color.a-Time.deltaTime/2;
-			var temp4=guiTexture.color;
-			temp4.a=temp3;
-			guiTexture.color=temp4;
+			var faded=guiTexture.color;
+			faded.a-=Time.deltaTime/2;
+			guiTexture.color=faded;
 			// Clamp keeps alpha from going negative, which stops the outer check next frame.
 			if (guiTexture.color.a<0)
 			{
-				var temp5=0;
-				var temp6=guiTexture.color;
-				temp6.a=temp5;
-				guiTexture.color=temp6;
+				var cleared=guiTexture.color;
+				cleared.a=0;
+				guiTexture.color=cleared;
 			}
 		}
 	}

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -17,10 +16,6 @@ public class spt_titlebg : MonoBehaviour
 		shakedir = 10;
 	}
 
-	static spt_titlebg()
-	{
-	}
-
 	public virtual void Start()
 	{
 		screenshake = 0;
@@ -32,20 +27,18 @@ public class spt_titlebg : MonoBehaviour
 		{
 			// Flipping sign each frame makes the inset jump between +amount and -amount.
 			shakedir *= -1;
-			float offsetY = screenshake * shakedir;
 			Rect inset = guiTexture.pixelInset;
-			float assignedY = (inset.y = offsetY);
-			Rect appliedInset = (guiTexture.pixelInset = inset);
+			inset.y = screenshake * shakedir;
+			guiTexture.pixelInset = inset;
 			// Decays 5 units per second, so a shake of 2 lasts about 0.4 seconds.
 			screenshake -= Time.deltaTime * 5;
 		}
 		else
 		{
 			// Once the shake runs out the inset is pinned back to zero.
-			int restY = 0;
 			Rect restInset = guiTexture.pixelInset;
-			float assignedRestY = (restInset.y = restY);
-			Rect appliedRestInset = (guiTexture.pixelInset = restInset);
+			restInset.y = 0;
+			guiTexture.pixelInset = restInset;
 		}
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -28,31 +27,22 @@ public class spt_titlesp : MonoBehaviour
 			{
 				// Halves the remaining gap each frame, independent of frame time: from 0 toward 1
 				// gives 0.5, 0.75, 0.875.
-				float targetX = 0.5f * (transform.position.x + tagetpos.x);
-				Vector3 positionForX = transform.position;
-				float assignedX = (positionForX.x = targetX);
-				Vector3 appliedPositionX = (transform.position = positionForX);
-				float targetY = 0.5f * (transform.position.y + tagetpos.y);
-				Vector3 positionForY = transform.position;
-				float assignedY = (positionForY.y = targetY);
-				Vector3 appliedPositionY = (transform.position = positionForY);
+				Vector3 position = transform.position;
+				position.x = 0.5f * (position.x + tagetpos.x);
+				position.y = 0.5f * (position.y + tagetpos.y);
+				transform.position = position;
 				// Rect width and height serve as the target x and y scale.
-				float targetScaleX = 0.5f * (transform.localScale.x + tagetpos.width);
-				Vector3 scaleForX = transform.localScale;
-				float assignedScaleX = (scaleForX.x = targetScaleX);
-				Vector3 appliedScaleX = (transform.localScale = scaleForX);
-				float targetScaleY = 0.5f * (transform.localScale.y + tagetpos.height);
-				Vector3 scaleForY = transform.localScale;
-				float assignedScaleY = (scaleForY.y = targetScaleY);
-				Vector3 appliedScaleY = (transform.localScale = scaleForY);
+				Vector3 scale = transform.localScale;
+				scale.x = 0.5f * (scale.x + tagetpos.width);
+				scale.y = 0.5f * (scale.y + tagetpos.height);
+				transform.localScale = scale;
 			}
 			return;
 		}
 		// Fades at xiaoshispeed alpha per second; at 2, full opacity is gone in 0.5 seconds.
-		float fadedAlpha = guiTexture.color.a - Time.deltaTime * xiaoshispeed;
 		Color fadeColor = guiTexture.color;
-		float assignedAlpha = (fadeColor.a = fadedAlpha);
-		Color appliedColor = (guiTexture.color = fadeColor);
+		fadeColor.a -= Time.deltaTime * xiaoshispeed;
+		guiTexture.color = fadeColor;
 		// The object destroys itself when alpha reaches zero or below.
 		if (!(guiTexture.color.a > 0))
 		{

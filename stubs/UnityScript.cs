@@ -26,12 +26,6 @@ namespace UnityScript.Lang
 	}
 }
 
-// Some scripts import Boo.Lang and use nothing of it: the namespace only has to exist.
-namespace Boo.Lang
-{
-	internal static class Placeholder { }
-}
-
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
