@@ -565,13 +565,13 @@ public class spt_zombie : MonoBehaviour {
 		// up to 220 and flips the tilt.
 		switch (damagetype) { 
 			case 1:
-				hp = (int)(hp - damage*2);
+				hp = hp - damage*2;
 				bepush = bepush + pushpower*0.5f*pushmulti;
 				if (bepush > 150) bepush = 150;
 				pain = 20;
 				break;
 			case 2:
-				hp = (int)(hp - damage);
+				hp = hp - damage;
 				bepush = bepush +pushpower*pushmulti;
 				if (bepush > 150) bepush = 150;
 				pain = -20;
@@ -583,7 +583,7 @@ public class spt_zombie : MonoBehaviour {
 				pain = 20;
 				break;		
 			case 4:
-				hp = (int)(hp - damage);
+				hp = hp - damage;
 				bepush = bepush + pushpower;
 				if (bepush > 150) bepush = 150;
 				pain = (int)((-0.5f + Random.Range(0,2))*40.0f);
@@ -594,7 +594,7 @@ public class spt_zombie : MonoBehaviour {
 			if (spt_test_main.haveperk[26] == true) monetmulti = 2;
 				break;
 			case 5:
-				hp = (int)(hp - damage);
+				hp = hp - damage;
 				bepush = bepush + pushpower;
 				if (bepush > 220) bepush = 220;
 				if (pain <= 0) pain = 20; else pain = -20;
