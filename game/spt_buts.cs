@@ -21,7 +21,6 @@ public class spt_buts : MonoBehaviour
 		// Once x passes 0 the panel snaps to exactly 0 and stops, so it rests centred.
 		if (stoponcenter && transform.position.x > 0)
 		{
-			position = transform.position;
 			position.x = 0;
 			transform.position = position;
 			flyingspeed = 0;

@@ -16,10 +16,7 @@ public class spt_gun : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        Vector3 position = transform.position;
-        position.x = targetTransform.position.x;
-        position.y = targetTransform.position.y;
-        transform.position = position;
+        repos();
     }
 
     /// <summary>
